@@ -1,0 +1,27 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SM_Timer : MonoBehaviour
+{
+    public float timerEnd;
+    private Coroutine coroutine;
+
+	/// <summary>
+	/// Waits timerEnd seconds, then hides this object.
+	/// </summary>
+	private void Enable()
+	{
+        if (coroutine != null) StopCoroutine(coroutine);
+        StartCoroutine(hinder());
+    }
+
+    /// <summary>
+    /// Deactivates the whole GameObject once the wait ends.
+    /// </summary>
+    IEnumerator hinder()
+    {
+        yield return new WaitForSeconds(timerEnd);
+        gameObject.SetActive(false);
+    }
+}

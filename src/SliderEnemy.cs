@@ -1,0 +1,73 @@
+#region 
+using UnityEngine;
+#endregion
+public class SliderEnemy : MonoBehaviour 
+{
+	#region 
+
+
+    public float maxValue { get; set; }
+
+	public float value { get; set; }
+
+	private float maxValueScale = 0.98f;
+
+    public Transform focusBackground;
+    #endregion
+
+    #region 
+    public void Init()
+    {
+        focusBackground.localScale = new Vector3(1, focusBackground.localScale.z, focusBackground.localScale.z);
+    }
+
+    void setValue()
+    {
+        // Clamps value to 0 to maxValue, so overkill damage empties the bar and negative damage
+        // cannot push it past full.
+        if (value < 0)
+            value = 0;
+        else if (value > maxValue)
+            value = maxValue;
+
+        // For example, maxValue 200 and value 50 give a scale of 0.25.
+        var scale = value / maxValue;
+        setProgress(scale);
+    }
+    void setProgress(float scale)
+    {
+        if (scale < 0)
+            scale = 0;
+        else if (scale > maxValueScale)
+            scale = 0.98f;
+
+        // With maxValue 0, the division is 0/0, giving NaN. NaN fails both comparisons above, so
+        // it is caught here and drawn as full.
+        if (float.IsNaN(scale))
+            scale = 0.98f;
+            
+        focusBackground.localScale = new Vector3(scale, focusBackground.localScale.y, focusBackground.localScale.z);
+    }
+
+    #endregion
+
+    #region
+    public void TakeDamage(float damage)
+    {
+       value -= damage;
+       if (GameSystem.gs.State == GameSystem.GameState.OnStarted)
+       {
+       }
+
+       setValue();
+    }
+
+    public void RegisterNPC(float restu)
+    {
+        // Starts the enemy at full health with the given amount.
+        value = maxValue = restu;
+        setValue();
+    }
+
+    #endregion
+}
