@@ -65,7 +65,7 @@ public class BonusManager : MonoBehaviour
                 }else if(i==selected){
                     bonusEmpties[i].initBonusSelected();
                 }else{
-                    bonusEmpties[i].iniBonus(true , false);
+                    bonusEmpties[i].iniBonus(false , false);
                 }
             }
         }else if(Mathf.Abs(day_device - day_db)>1){
@@ -122,9 +122,10 @@ public class BonusManager : MonoBehaviour
                     // The claim date is saved before the reward is given, so reopening the popup
                     // today cannot hand it out twice.
                     setDay(System.DateTime.Today.DayOfYear); 
-                    // Only the tile at the current streak index pays out. Other tiles with
-                    // isSelected set pass this check but give nothing.
+                    // Only the tile at the current streak index pays out, and moves the stored
+                    // streak index forward.
                     if(bonus.id == bonusEmpties[selected].id){
+                        setDaySelected(selected +1);
                         popupManager.CloseDialog();
                         if(bonus.typer_bonus == BonusEmpty.TYPER_BONUS.TYPE_DIAMOD){
                             if(rewardManager !=null){
@@ -152,9 +153,6 @@ public class BonusManager : MonoBehaviour
                     }
                 }
             }
-            // Runs for any non-null tile, even one that gave no reward, so each click moves the
-            // stored streak index forward.
-            setDaySelected(selected +1);
         } 
     }
 

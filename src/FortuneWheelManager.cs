@@ -219,7 +219,7 @@ public class FortuneWheelManager : MonoBehaviour
         else
         if (aaa >= 900 && aaa < 950)
         {
-            angle = 50;
+            angle = 115;
         }
         else
         if (aaa >= 950 && aaa < 975)
@@ -244,8 +244,6 @@ public class FortuneWheelManager : MonoBehaviour
             // Diamond 23
             angle = 23;
         }
-        // Overrides the roll above, so every spin currently stops on 250.
-        angle = 250;
         int aaaa = 30; 
         // 30 full turns before the target make the wheel turn well past the prize; the sign sets
         // the turn direction.

@@ -28,7 +28,7 @@ public class InappEmpty : MonoBehaviour
     /// </summary>
     public void initInappEmpty(){
        if(idInapp == 1){
-          if(UtilsGame.isRemoveAds()){
+          if(UtilsGame.GetRemovesAds()){
             img_Buy.sprite = sprite[0];
             txt_usd.text ="Bought";
           }else{

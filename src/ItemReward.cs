@@ -103,7 +103,41 @@ public class ItemReward : MonoBehaviour
 
     public   void ActivateBuff()
      {
-       
+        // Gives the reward once, however many frames the pickup stays in range.
+        if (_isReceivedReward)
+        {
+            return;
+        }
+        _isReceivedReward = true;
+        switch (_rewardType)
+        {
+            case RewardType.Soul:
+                GameStats.Soul_Collected += soulsReward;
+                break;
+            case RewardType.Diamond:
+                GameStats.DiamondCollected += diamondsReward;
+                break;
+            case RewardType.Shield:
+                GameSystem.gs.player.ActivateShield();
+                break;
+            case RewardType.Range:
+                GameSystem.gs.player.Buff(Item.ItemType.BuffRange);
+                break;
+            case RewardType.BuffHealth:
+                GameSystem.gs.player.Buff(Item.ItemType.BuffEnergy);
+                break;
+            case RewardType.BuffDamage:
+                GameSystem.gs.player.Buff(Item.ItemType.BuffDamage);
+                break;
+            case RewardType.BuffCritical:
+                GameSystem.gs.player.Buff(Item.ItemType.BuffCrit);
+                break;
+            case RewardType.BossReward:
+                item.Own();
+                break;
+        }
+        IsActivated = true;
+        Deactive();
      }
 
     void Deactive()

@@ -426,7 +426,7 @@ public class MenuUIController : MonoBehaviour {
 				case -1:
 					break;
 				case 1:
-					UtilsGame.setRemoveAds ();
+					UtilsGame.SetRemoveAds (true);
 					if (rewardManager != null) {
 						rewardManager.setDataRewardMess ("You have successfully purchased");
 						rewardManager.gameObject.SetActive (true);

@@ -381,7 +381,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Only replaces the cached items. Stats stay unchanged until UpdatePlayerStat runs.
     /// </summary>
-    public void SetPlayerEquipment(string weaponId, string hatId)
+    public void SetPlayerEquipment(string weaponId, string hatId = null)
     {
         if (!string.IsNullOrEmpty(weaponId))
             _currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(weaponId);

@@ -131,7 +131,7 @@ public class RewardManager : MonoBehaviour
         txt_Content.text = mess;
     }
 
-        public void setDataRewardItem(ItemDataGame data,string mess)
+        public void setDataRewardItem(ItemDataGame data,string mess=null)
         {
             AudioManager.instance.GotItemItemSound();
             pratical.SetActive(false);

@@ -10,7 +10,7 @@ public class SM_Timer : MonoBehaviour
 	/// <summary>
 	/// Waits timerEnd seconds, then hides this object.
 	/// </summary>
-	private void Enable()
+	private void OnEnable()
 	{
         if (coroutine != null) StopCoroutine(coroutine);
         StartCoroutine(hinder());

@@ -99,11 +99,9 @@ public class UIController : MonoBehaviour
         GameSystem gs = GameSystem.gs;
         List<StickManEnemy> temp = GameSystem.gs.SpawnSystem.Enemies;
 
-        // The Contains filter tests against the previous call's list, so an enemy listed last call
-        // is dropped this call; with one far enemy the arrow turns on and off on alternate calls.
-        leftEnemies = temp.Where(e => !leftEnemies.Contains(e) && e.gameObject.activeInHierarchy && e.Side == -1 && (Mathf.Abs(gs.player.transform.position.x - e.transform.position.x) > 9)).ToList();
+        leftEnemies = temp.Where(e => e.gameObject.activeInHierarchy && e.Side == -1 && (Mathf.Abs(gs.player.transform.position.x - e.transform.position.x) > 9)).ToList();
 
-        rightEnemies = temp.Where(e => !rightEnemies.Contains(e) && e.gameObject.activeInHierarchy && e.Side == 1 && (e.transform.position.x - gs.player.transform.position.x) > 9).ToList();
+        rightEnemies = temp.Where(e => e.gameObject.activeInHierarchy && e.Side == 1 && (e.transform.position.x - gs.player.transform.position.x) > 9).ToList();
 
         // Enabled is only written when it actually changes, so repeated calls leave the Image
         // untouched.
@@ -558,10 +556,11 @@ public class SliderComponent
 
         PlayerEnergyBar.transform.DOScaleX(progress, .75f).OnComplete(delegate ()
         {
-            // Progress comes from a value clamped at 0, so it never drops below 0 here.
-            if (progress < 0f)
+            // Energy is clamped at 0, so the game ends at 0; the state check ends it only once.
+            if (progress <= 0f && GameSystem.gs.State != GameSystem.GameState.OnGameOver)
             {
                 progress = 0f;
+                GameSystem.gs.ChangeState(GameSystem.GameState.OnGameOver);
                 GameSystem.gs.player.PlayerDead();
             }
         });
