@@ -22,7 +22,15 @@ public static partial class Scenes
         menu.avatar = Add<CanvasGroup>("AvatarPanel", ui);
         menu.backgroundPanel = Add<CanvasGroup>("Background", ui);
         menu.SettingUI = Group("SettingPanel", ui);
-        var loading = Group("LoadingGroup", ui);
+        Group("LoadingGroup", ui);
+        menu.noti_root_Achievement = Obj("AchievementBadge", ui);
+        menu.txt_root_Achievement = Add<Text>("AchievementCount", menu.noti_root_Achievement.transform);
+        menu.noti_root_shop = Obj("ShopBadge", ui);
+        menu.txt_root_shop = Add<Text>("ShopCount", menu.noti_root_shop.transform);
+        menu.noti_root_Inventory = Obj("InventoryBadge", ui);
+        menu.txt_root_inventory = Add<Text>("InventoryCount", menu.noti_root_Inventory.transform);
+        menu.noti_root_spin = Obj("SpinBadge", ui);
+        menu.txt_root_spin = Add<Text>("SpinCount", menu.noti_root_spin.transform);
         menu.achievemrntData = Data<AchievemrntDataScripts>("AchievementData.json");
 
         // Settings: each toggle's button and its sprite pair.
@@ -41,7 +49,14 @@ public static partial class Scenes
         var dialog = Add<ConfirmDialog>("Dialog", ui, false);
         dialog.gameObject.AddComponent<CanvasGroup>().alpha = 0;
         menu.dialog = Fill(dialog);
-        var reward = menu.rewardManager = Fill(Add<RewardManager>("RewardPopup", ui, false));
+        var reward = Add<RewardManager>("RewardPopup", ui, false);
+        reward.rootMessenger = Obj("RewardMessage", reward.transform);
+        reward.txt_Content = Add<Text>("RewardText", reward.rootMessenger.transform);
+        reward.rootItem = Obj("RewardItem", reward.transform);
+        reward.txt_name = Add<Text>("RewardItemName", reward.rootItem.transform);
+        reward.txt_content_item = Add<Text>("RewardItemText", reward.rootItem.transform);
+        reward.avatar = Add<Image>("RewardItemIcon", reward.rootItem.transform);
+        menu.rewardManager = Fill(reward);
         var info = menu.inforManager = Fill(Popup("InfoPopup", ui).gameObject.AddComponent<InforManager>());
         info.starManager = Stars("Stars", info.transform);
 
@@ -169,6 +184,7 @@ public static partial class Scenes
             pack.valueUSD = packs[i].price;
             pack.sprite = Sprites("Bought", "Buy");
             Fill(pack);
+            if (i == 0) pack.txt_name.text = "REMOVE ADS";
         }
         Fill(menu);
     }

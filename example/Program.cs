@@ -83,9 +83,18 @@ public static class Program
         return type == typeof(GameObject) ? go : go.GetComponent(type);
     }
 
+    // Active components of that type, the active scene's before those kept from earlier scenes (as the
+    // hierarchy lists them), so that a button reaches its own scene's object.
     static IEnumerable<Component> Active(Type type)
     {
-        return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>();
+        return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().OrderBy(c => Kept(c.transform));
+    }
+
+    static readonly FieldInfo KeepOnLoad = typeof(GameObject).GetField("keepOnLoad", BindingFlags.Instance | BindingFlags.NonPublic);
+
+    static bool Kept(Transform t)
+    {
+        return t.parent != null ? Kept(t.parent) : (bool)KeepOnLoad.GetValue(t.gameObject);
     }
 
     // show: the active scene, every active Text and TextMeshPro, each active CanvasGroup's alpha.

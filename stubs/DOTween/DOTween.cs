@@ -24,10 +24,14 @@ namespace DG.Tweening
         internal static void Add(Tween t) => running.Add(t);
 
         // Advances every free-standing tween by the frame's scaled time; tweens made by callbacks wait for the next frame.
+        // A callback that throws is logged and the other tweens go on.
         static void Step(float deltaTime)
         {
             foreach (var t in running.ToArray())
-                if (t.owner == null) t.Advance(deltaTime);
+            {
+                try { if (t.owner == null) t.Advance(deltaTime); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             running.RemoveAll(t => t.owner != null || t.IsOver);
         }
 

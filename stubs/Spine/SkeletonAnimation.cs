@@ -1,4 +1,5 @@
 // Stands in for spine-unity's components (namespace Spine.Unity): SkeletonAnimation, SkeletonGraphic and BoneFollower.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -33,11 +34,15 @@ namespace Spine.Unity
         }
 
         // Each active component's state moves on by deltaTime x its timeScale (the state applies its own TimeScale).
+        // As with Update, a handler that throws is logged and the other components go on.
         static void Step(float deltaTime)
         {
             playing.RemoveAll(c => c == null);
             foreach (var c in playing.ToArray())
-                if (c != null && c.isActiveAndEnabled) c.animationState.Update(deltaTime * c.timeScale);
+            {
+                try { if (c != null && c.isActiveAndEnabled) c.animationState.Update(deltaTime * c.timeScale); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
     }
 

@@ -19,14 +19,12 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public override string name { get => _name; set => _name = value; }
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             _name = name;
             transform = new RectTransform();
             Attach(transform);
             Host.objects.Add(this);
-            foreach (Type t in components) AddComponent(t);
         }
 
         internal void Attach(Component c)

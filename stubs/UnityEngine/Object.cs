@@ -154,7 +154,6 @@ namespace UnityEngine
         // ---- Find ----
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         /// <summary>GameObjects and components of that type, on active objects unless includeInactive.</summary>
         public static Object[] FindObjectsOfType(Type type, bool includeInactive = false)
         {

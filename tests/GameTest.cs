@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as example/ does: a clean engine, an empty PlayerPrefs folder of the test's own,
+/// and the start's scenes (build index 0 Loading, 1 Home, 2 GamePlay).
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string prefsFolder = Directory.CreateTempSubdirectory("prefs").FullName;
+
+    protected GameTest()
+    {
+        Host.Reset();
+        Host.PlayerPrefsFolder = prefsFolder;
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+        Directory.Delete(prefsFolder, true);
+    }
+
+    /// <summary>Loads a scene by build index and runs the given time.</summary>
+    protected static void Load(int index, float seconds = 0.5f)
+    {
+        SceneManager.LoadScene(index);
+        Host.Run(seconds);
+    }
+
+    /// <summary>Home as a later launch finds it: Loading's objects kept, the install recorded.</summary>
+    protected static void LoadHome(float seconds = 0.5f)
+    {
+        Load(0, 0.1f);
+        UtilsGame.setInstall(true);
+        Load(1, seconds);
+    }
+
+    /// <summary>The first active component of that type, as the start's `call` takes it.</summary>
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>The active object of that name.</summary>
+    protected static GameObject Named(string name) =>
+        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+}
