@@ -31,6 +31,7 @@ public static partial class Scenes
         ui.DiamondIcon.position = new Vector3(1700, 1000, 0);
         ui.SoulIcon.position = new Vector3(1500, 1000, 0);
         ui.starController = Fill(Add<StarController>("Stars", ui.WinDialog.transform));
+        ui.starController.Star_01.alpha = ui.starController.Star_02.alpha = ui.starController.Star_03.alpha = 0;
         Set(ui, "m_HomeSceneName", "Home");
         Fill(ui);
         ui.TextComponent._bossText.gameObject.SetActive(false);
@@ -79,9 +80,10 @@ public static partial class Scenes
         spawn.CanSpawn = true;
         spawn.levels = Data<List<LevelData>>("Levels.json");
         for (int i = 0; i < 15; i++)
+        {
             spawn.spawnPositions.Add(Obj("SpawnPosition" + (i + 1), spawn.transform).transform);
-        for (int i = 0; i < 15; i++)
             spawn.spawnPositions[i].position = new Vector3(-10.5f + 1.5f * i, 0, 0);
+        }
         Set(spawn, "alert", Obj("Alert", ui.PlayUI.transform, false));
 
         // The pools and their prefabs (inactive, as assets are).

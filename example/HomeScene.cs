@@ -240,6 +240,9 @@ public static partial class Scenes
         {
             var slot = cells.rowCellViews[i] = Fill(Add<ShopViewRow>("Slot" + (i + 1), cells.transform));
             slot.componetUI.ButtonBuy.gameObject.AddComponent<Button>();
+            slot.componetUI.PriceText.transform.SetParent(slot.componetUI.root_buy.transform);
+            slot.componetUI.ProgressText.transform.SetParent(slot.componetUI.root_free.transform);
+            slot.componetUI.ProgressSlider.transform.SetParent(slot.componetUI.root_free.transform);
         }
         tab.rowCellViewPrefab = cells;
     }

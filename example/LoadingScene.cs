@@ -19,23 +19,20 @@ public static partial class Scenes
         db.Games = json.GetProperty("Games").Deserialize<List<ItemDataGame>>(Json);
         foreach (var item in db.Games)
         {
-            if (item.sprite == null) item.sprite = Blank();
-            if (item.sprite_shop == null) item.sprite_shop = Blank();
+            item.sprite ??= Blank();
+            item.sprite_shop ??= Blank();
         }
         Add<ConnectedDatabase>("ConnectedDatabase").databaseGame = db;
         Fill(Add<AudioManager>("AudioManager"));
         Fill(Add<AdsManager>("AdsManager"));
         Add<PluginController>("PluginController");
 
-        var canvas = Obj("Canvas").transform;
-        canvas.gameObject.AddComponent<Canvas>();
+        var canvas = Add<Canvas>("Canvas").transform;
         var loading = Add<LoadSceneManager>("LoadingScreen", canvas);
         loading.Logo = Obj("Logo", loading.transform);
         loading.rootLoading = Add<Slider>("LoadingBar", loading.transform);
         loading.txtLoading = Add<CanvasGroup>("LoadingText", loading.transform);
-        loading.rootPage = Add<CanvasGroup>("Intro", canvas);
-        loading.rootPage.alpha = 0;
-        loading.rootPage.blocksRaycasts = false;
+        loading.rootPage = Group("Intro", canvas);
 
         var intro = loading.rootPage.gameObject.AddComponent<IntroManager>();
         intro.root_Intro = loading.rootPage;
@@ -44,7 +41,6 @@ public static partial class Scenes
             intro.mPage[i] = Add<Image>("Page" + (i + 1), intro.transform);
         intro.btn_next = Add<Button>("Next", intro.transform);
         intro.btn_skip = Add<Button>("Skip", intro.transform);
-        intro.loadingScene = Add<CanvasGroup>("LoadingOverlay", canvas);
-        intro.loadingScene.alpha = 0;
+        intro.loadingScene = Group("LoadingOverlay", canvas);
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,7 +17,7 @@ public static class Program
         var dir = Environment.GetEnvironmentVariable("PLAYERPREFS_DIR");
         if (!string.IsNullOrEmpty(dir)) Host.PlayerPrefsFolder = dir;
         Scenes.Register();
-        SceneManager.LoadScene(int.Parse(Environment.GetEnvironmentVariable("S0") ?? "0"));
+        SceneManager.LoadScene(0);
         Host.Step();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -38,22 +39,23 @@ public static class Program
             case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); break;
             case "call": Call(a[1], a.Skip(2).ToList()); break;
             case "show": Show(); break;
-            case "pos": Console.WriteLine("t=" + Time.unscaledTime + " player " + PlayerController.instance.transform.position.x + " " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<StickManEnemy>().Select(e => e.transform.position.x.ToString("0.0") + ":" + e.state))); break;
             default: throw new ArgumentException("unknown command");
         }
     }
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    // Words split at spaces; double quotes keep spaces in a name (`"Buy Button"/ShopViewRow.WatchVideoAds`).
     static List<string> Split(string line)
     {
         var list = new List<string>();
-        for (int i = 0; i < line.Length;)
+        var word = new StringBuilder();
+        bool quoted = false, any = false;
+        foreach (char ch in line + " ")
         {
-            if (line[i] == ' ') { i++; continue; }
-            int end;
-            if (line[i] == '"') { end = line.IndexOf('"', i + 1); if (end < 0) end = line.Length; list.Add(line.Substring(i + 1, end - i - 1)); i = end + 1; }
-            else { end = line.IndexOf(' ', i); if (end < 0) end = line.Length; list.Add(line.Substring(i, end - i)); i = end; }
+            if (ch == '"') { quoted = !quoted; any = true; }
+            else if (ch == ' ' && !quoted) { if (any) list.Add(word.ToString()); word.Clear(); any = false; }
+            else { word.Append(ch); any = true; }
         }
         return list;
     }
@@ -83,11 +85,12 @@ public static class Program
         return type == typeof(GameObject) ? go : go.GetComponent(type);
     }
 
-    // Active components of that type, the active scene's before those kept from earlier scenes (as the
-    // hierarchy lists them), so that a button reaches its own scene's object.
+    // Active components of that type in creation order, those kept across loads last and newest first, so that
+    // a button reaches its own scene's object (Home's GameMode, kept in its Awake, before one from an earlier visit).
     static IEnumerable<Component> Active(Type type)
     {
-        return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().OrderBy(c => Kept(c.transform));
+        return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
+            .Select((c, i) => (c, key: Kept(c.transform) ? -i : int.MinValue)).OrderBy(p => p.key).Select(p => p.c);
     }
 
     static readonly FieldInfo KeepOnLoad = typeof(GameObject).GetField("keepOnLoad", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -131,21 +131,27 @@ namespace UnityEngine
                 delayedDestroys.Remove(d);
                 destroyQueue.Add(d.obj);
             }
+            FlushDestroys();
+            if (requestedScene >= 0)
+            {
+                int index = requestedScene;
+                requestedScene = -1;
+                LoadNow(index);
+                FlushDestroys();   // what the new scene's Awake destroyed goes before its first frame
+            }
+            objects.RemoveAll(g => g.destroyed);
+            behaviours.RemoveAll(b => b.destroyed);
+            invokes.RemoveAll(i => i.owner.destroyed);
+        }
+
+        static void FlushDestroys()
+        {
             while (destroyQueue.Count > 0)
             {
                 Object[] batch = destroyQueue.ToArray();
                 destroyQueue.Clear();
                 foreach (Object o in batch) DestroyNow(o);
             }
-            if (requestedScene >= 0)
-            {
-                int index = requestedScene;
-                requestedScene = -1;
-                LoadNow(index);
-            }
-            objects.RemoveAll(g => g.destroyed);
-            behaviours.RemoveAll(b => b.destroyed);
-            invokes.RemoveAll(i => i.owner.destroyed);
         }
 
         // ---- Scenes ----

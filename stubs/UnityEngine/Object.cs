@@ -48,7 +48,9 @@ namespace UnityEngine
             GameObject root = CloneTree(src, map, pairs);
             foreach (var (a, b) in pairs) CopyFields(a, b, map, 0);
             root.name = src.name + "(Clone)";
-            Transform t = root.transform;
+            Transform t = root.transform, from = src.transform;
+            // At the root the clone takes the original's world values; under a parent, its local ones unless worldPositionStays.
+            if (parent == null || worldStays) { t.localPosition = from.position; t.localRotation = from.rotation; t.localScale = from.lossyScale; }
             if (parent != null) t.Attach(parent, worldStays);
             if (place.HasValue) { t.position = place.Value.Item1; t.rotation = place.Value.Item2; }
             if (root.activeInHierarchy) Host.Activate(root, true);
@@ -88,7 +90,7 @@ namespace UnityEngine
                  && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !Serializable(f.FieldType)) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !Serializable(f.FieldType)) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
                     list.Add(f);
                 }
