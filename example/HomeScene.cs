@@ -16,11 +16,9 @@ public static partial class Scenes
         Add<GameMode>("GameMode");
 
         var menu = Add<MenuUIController>("Menu");
-        menu.gameObject.AddComponent<Canvas>();
         var ui = menu.transform;
         menu.homeUICanvas = Add<CanvasGroup>("HomeCanvas", ui);
         menu.avatar = Add<CanvasGroup>("AvatarPanel", ui);
-        menu.backgroundPanel = Add<CanvasGroup>("Background", ui);
         menu.SettingUI = Group("SettingPanel", ui);
         Group("LoadingGroup", ui);
         menu.noti_root_Achievement = Obj("AchievementBadge", ui);
@@ -102,20 +100,18 @@ public static partial class Scenes
         Fill(wheel);
         foreach (var b in new[] { wheel.btn_free, wheel.btn_watchVideo, wheel.btn_withCoin })
             b.gameObject.AddComponent<Image>();
-        var sectors = new (string name, SpinEmpty.TYPE_SPIN type, int coin, string item, float angle)[] {
-            ("Diamond100", SpinEmpty.TYPE_SPIN.DIAMOND, 100, "", 23), ("Soul20", SpinEmpty.TYPE_SPIN.SOUL, 20, "", 291),
-            ("FreeSpin2", SpinEmpty.TYPE_SPIN.SPIN, 2, "", 200), ("Diamond500", SpinEmpty.TYPE_SPIN.DIAMOND, 500, "", 155),
-            ("Soul50", SpinEmpty.TYPE_SPIN.SOUL, 50, "", 115), ("SpinHat1", SpinEmpty.TYPE_SPIN.HAT, 0, "gandalf", 250),
-            ("SpinHat2", SpinEmpty.TYPE_SPIN.HAT, 0, "goku", 335), ("SpinWeapon", SpinEmpty.TYPE_SPIN.WEAPON, 0, "axe8", 68) };
+        var sectors = new (string name, SpinEmpty.TYPE_SPIN type, int coin, string item)[] {
+            ("Diamond100", SpinEmpty.TYPE_SPIN.DIAMOND, 100, ""), ("Soul20", SpinEmpty.TYPE_SPIN.SOUL, 20, ""),
+            ("FreeSpin2", SpinEmpty.TYPE_SPIN.SPIN, 2, ""), ("Diamond500", SpinEmpty.TYPE_SPIN.DIAMOND, 500, ""),
+            ("Soul50", SpinEmpty.TYPE_SPIN.SOUL, 50, ""), ("WizardHat", SpinEmpty.TYPE_SPIN.HAT, 0, "gandalf"),
+            ("FighterHair", SpinEmpty.TYPE_SPIN.HAT, 0, "goku"), ("StormAxe", SpinEmpty.TYPE_SPIN.WEAPON, 0, "axe8") };
         for (int i = 0; i < sectors.Length; i++)
         {
             var s = Fill(Add<SpinEmpty>(sectors[i].name, wheel.Circle.transform));
-            s.gameObject.AddComponent<Image>();
             s.id = i + 1;
             s.type_spine = sectors[i].type;
             s.coin = sectors[i].coin;
             s.idItem = sectors[i].item;
-            s.Angle = sectors[i].angle;
             wheel.spinEmpties.Add(s);
         }
 

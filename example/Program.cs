@@ -25,7 +25,8 @@ public static class Program
             var args = Split(line);
             if (args.Count == 0) continue;
             try { Run(args); }
-            catch (Exception e) { Console.Error.WriteLine(line + ": " + (e is TargetInvocationException ? e.InnerException : e)); }
+            catch (TargetInvocationException e) { Console.Error.WriteLine(line + ": " + e.InnerException); }
+            catch (Exception e) { Console.Error.WriteLine(line + ": " + e.Message); }
         }
     }
 
@@ -66,11 +67,14 @@ public static class Program
         string objName = null;
         int slash = target.IndexOf('/'), dot = target.LastIndexOf('.');
         if (slash >= 0) { objName = target.Substring(0, slash); target = target.Substring(slash + 1); dot = target.LastIndexOf('.'); }
-        var type = typeof(GameMode).Assembly.GetTypes().First(t => t.Name == target.Substring(0, dot) && typeof(Component).IsAssignableFrom(t));
+        var type = typeof(GameMode).Assembly.GetTypes().FirstOrDefault(t => t.Name == target.Substring(0, dot) && typeof(Component).IsAssignableFrom(t))
+            ?? throw new ArgumentException("no component type " + target.Substring(0, dot));
         var name = target.Substring(dot + 1);
-        var comp = Active(type).First(c => objName == null || c.gameObject.name == objName);
+        var comp = Active(type).FirstOrDefault(c => objName == null || c.gameObject.name == objName)
+            ?? throw new ArgumentException("no active " + type.Name + (objName == null ? "" : " on " + objName));
         var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-            .First(m => m.Name == name && m.GetParameters().Length == args.Count);
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Count)
+            ?? throw new ArgumentException("no method " + name + " with " + args.Count + " arguments");
         var ps = method.GetParameters();
         method.Invoke(method.IsStatic ? null : comp, ps.Select((p, i) => Arg(p.ParameterType, args[i])).ToArray());
     }
@@ -81,7 +85,7 @@ public static class Program
         if (type == typeof(bool)) return bool.Parse(s);
         if (type.IsEnum) return Enum.Parse(type, s, true);
         if (type.IsPrimitive) return Convert.ChangeType(double.Parse(s, CultureInfo.InvariantCulture), type, CultureInfo.InvariantCulture);
-        var go = Active(typeof(Transform)).First(c => c.gameObject.name == s).gameObject;
+        var go = Active(typeof(Transform)).FirstOrDefault(c => c.gameObject.name == s)?.gameObject ?? throw new ArgumentException("no active object " + s);
         return type == typeof(GameObject) ? go : go.GetComponent(type);
     }
 

@@ -161,6 +161,7 @@ public class FortuneWheelManager : MonoBehaviour
         else
         {
             rewardManager.setDataRewardMess("Gold has expired.Please add Gold");
+            rewardManager.gameObject.SetActive(true);
         }
         
     }

@@ -95,12 +95,12 @@ public class ShopViewRow : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs ads to be set, which only happens for ad-unlock rows; calling this on a diamond row
-    /// throws.
+    /// A diamond row has no ads and is owned at once; an ad-unlock row only once its watch count
+    /// is full.
     /// </summary>
     public void ItemOwned(bool isAddInventory = false)
     {
-        if (ads.IsWatchFull())
+        if (ads == null || ads.IsWatchFull())
         {
             _rowData.Own();
             if (isAddInventory)
