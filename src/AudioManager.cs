@@ -53,13 +53,7 @@ public class AudioManager : MonoBehaviour
 
     public void setSound(bool isOn)
     {
-        int value = 0;
-        if (isOn)
-        {
-            value = 1;
-        }
-        PlayerPrefs.SetInt("GAME_STICKMAN_SOUND_" + Application.identifier, value);
-        PlayerPrefs.Save();
+        SetSetting("GAME_STICKMAN_SOUND_", isOn);
     }
 
     public bool isMusic()
@@ -69,12 +63,12 @@ public class AudioManager : MonoBehaviour
 
     public void setMusic(bool isOn)
     {
-        int value = 0;
-        if (isOn)
-        {
-            value = 1;
-        }
-        PlayerPrefs.SetInt("GAME_STICKMAN_MUSIC_" + Application.identifier, value);
+        SetSetting("GAME_STICKMAN_MUSIC_", isOn);
+    }
+
+    private static void SetSetting(string key, bool isOn)
+    {
+        PlayerPrefs.SetInt(key + Application.identifier, isOn ? 1 : 0);
         PlayerPrefs.Save();
     }
 

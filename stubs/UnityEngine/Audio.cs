@@ -13,7 +13,7 @@ namespace UnityEngine
         public void Play() => isPlaying = clip != null;
         public void Pause() => isPlaying = false;
         public void Stop() => isPlaying = false;
-        /// <summary>Plays the clip once over whatever plays; there is no sound, so nothing changes.</summary>
-        public void PlayOneShot(AudioClip oneShot) { }
+        /// <summary>Plays the clip once over whatever plays (nothing is heard; isPlaying tells it was played).</summary>
+        public void PlayOneShot(AudioClip oneShot) => isPlaying |= oneShot != null;
     }
 }
