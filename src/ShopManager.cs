@@ -163,8 +163,8 @@ public class ShopManager : MonoBehaviour
     public void CancelPreview()
     {
         // Restores the saved equipment from PlayerPrefs, dropping any item only being previewed.
-        ItemManager.instance.currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentWeapon"));
-        ItemManager.instance.currentHat = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentHat"));
+        ItemManager.instance.currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentWeapon", "sword1h1"));
+        ItemManager.instance.currentHat = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentHat", "hat0"));
         ItemManager.instance.EquipCurrentWeapon(true);
         ItemManager.instance.EquipCurrentHat(true);
     }

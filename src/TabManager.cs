@@ -91,8 +91,8 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
     {
         // Rebuilds the equipped weapon and hat from the ids saved in PlayerPrefs, undoing any
         // preview.
-        ItemManager.instance.currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentWeapon"));
-        ItemManager.instance.currentHat = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentHat"));
+        ItemManager.instance.currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentWeapon", "sword1h1"));
+        ItemManager.instance.currentHat = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(PlayerPrefs.GetString("currentHat", "hat0"));
         ItemManager.instance.EquipCurrentWeapon(true);
         ItemManager.instance.EquipCurrentHat(true);
     }

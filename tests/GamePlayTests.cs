@@ -1,46 +1,434 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class GamePlayTests : GameTest
 {
-    static void W(string s) => System.IO.File.AppendAllText("/tmp/gp/out.txt", s + "\n");
+    static GameSystem Gs => GameSystem.gs;
+    static SpawnSystem Spawn => GameSystem.gs.SpawnSystem;
+    static PlayerController P => GameSystem.gs.player;
+    static UIController Ui => UIController.instance;
+    static TextComponent T => UIController.instance.TextComponent;
+    static SliderComponent Bar => UIController.instance.SliderComponent;
+    static List<LevelData> Levels => GameSystem.gs.SpawnSystem.levels;
+    static IEnumerable<Item> LiveItems => ItemPoolManager.instance.pools.Where(i => i.gameObject.activeSelf);
 
-    static void Play(bool endless)
+    // Home with the stored level, then Play as its buttons do: SetMode, then Loading.
+    static void Play(bool endless, int level = 1)
     {
         LoadHome();
+        PlayerPrefs.SetInt("CURRENT_LEVEL", level);
         Find<GameMode>().SetMode(endless);
         Find<MenuUIController>().Loading(Named("LoadingGroup").GetComponent<CanvasGroup>());
         Host.Run(1f);
     }
 
-    static void Fight(float seconds)
+    static bool Until(Func<bool> done, float seconds)
     {
-        var p = GameSystem.gs.player;
-        for (int f = 0; f < seconds * 60; f++)
+        for (int f = 0; f < seconds * 60 && !done(); f++) Host.Step();
+        return done();
+    }
+
+    static void Tap(int side) => Host.Click(new Vector3(Screen.width / 2 + side * 500, 500, 0));
+
+    // Taps toward an enemy in reach every tenth of a second until done.
+    static bool Fight(Func<bool> done, float seconds)
+    {
+        for (int f = 0; f < seconds * 60 && !done(); f++)
         {
-            var e = GameSystem.gs.EnemyPoolSystem.pools.FirstOrDefault(x => x.gameObject.activeInHierarchy && x.MarkedForKill && x.state != StickManEnemy.State.Die);
-            if (e != null && f % 6 == 0) Host.Click(new Vector3(e.transform.position.x > p.transform.position.x ? 1500 : 400, 500, 0));
+            var e = Gs.EnemyPoolSystem.pools.FirstOrDefault(x => x.gameObject.activeInHierarchy && x.MarkedForKill && x.state != StickManEnemy.State.Die);
+            if (e != null && f % 6 == 0) Tap(e.transform.position.x > P.transform.position.x ? 1 : -1);
             Host.Step();
         }
+        return done();
+    }
+
+    static StickManEnemy Enemy(int i) => Spawn.Enemies[i];
+    static bool InReach(int i) => Spawn.Enemies.Count > i && Enemy(i).MarkedForKill;
+
+    [Fact]
+    public void Job23_StoryLevel()
+    {
+        Play(false, 2);
+        Assert.True(Until(() => Spawn.Enemies.Count == 1, 2));
+        float t0 = Time.time;
+        Assert.InRange(Enemy(0).transform.position.x, 13.8f, 14f);
+        Assert.True(Until(() => Spawn.Enemies.Count == 2, 2));
+        Assert.Equal(1.5f, Time.time - t0, 1);
+        Assert.InRange(Enemy(1).transform.position.x, -14f, -13.8f);
+        Assert.Equal("2/3", T._levelText.text);
+        Assert.Equal("0/8", T._killedText.text);
+        Assert.Matches(@"^(9\d|100) %$", T._energyText.text);
+        Assert.False(T._timeText.gameObject.activeSelf);
+        Assert.True(Until(() => Enemy(0).state == StickManEnemy.State.Hitting, 8));
+        Assert.InRange(Enemy(0).transform.position.x - P.transform.position.x, 0.5f, 1f);
     }
 
     [Fact]
-    public void Probe()
+    public void Job24_Slash()
     {
         Play(false);
-        var s = Find<SpawnSystem>();
-        var ui = Find<UIController>();
-        var p = GameSystem.gs.player;
-        W($"range={p.GetAttackRange()} dmg={p.stats.damage} crit={p.GetCrit()} en={p.stats.energy} steal={p.stats.energySteal}");
-        for (int t = 0; t < 40; t++)
+        Levels[0].listEnemy[0].killHits = 5;
+        Assert.True(Until(() => InReach(0), 8));
+        float x = Enemy(0).transform.position.x, energy = Bar.Energy;
+        Tap(1);
+        Host.Run(0.1f);
+        Assert.NotEqual(new Vector3(0, 0, -10), Camera.main.transform.position);
+        Assert.Equal(StickManEnemy.State.Dodge, Enemy(0).state);
+        Assert.Equal(5 - P.stats.damage * (P.damageColor.Equals(Color.red) ? 2 : 1), Enemy(0).EnemyHealthBar.value);
+        Assert.Contains(P.fManager.GetComponentsInChildren<TMPro.TextMeshPro>(), t => t.text == (5 - Enemy(0).EnemyHealthBar.value).ToString());
+        Assert.True(Bar.Energy > energy, "energy stolen back");
+        Assert.Equal(1, Gs.combo.Count);
+        Host.Run(0.3f);
+        Assert.True(Enemy(0).transform.position.x > x + 2);
+        Assert.True(P.transform.position.x > 0.5f);
+        Assert.True(Fight(() => InReach(1), 8));
+        Tap(-1);
+        Host.Run(0.5f);
+        Assert.Equal(StickManEnemy.State.Die, Enemy(1).state);
+        Assert.Equal("1/6", T._killedText.text);
+        Assert.Equal("x2", Gs.combo.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal(10, P.powerManager.Power);
+    }
+
+    [Fact]
+    public void Job25_EnemyStrike()
+    {
+        Play(false);
+        Assert.True(Until(() => P.status == PlayerController.Status.Dead, 12));
+        Host.Run(0.3f);
+        Assert.Equal(StickManEnemy.State.Hitting, Enemy(0).state);
+        Assert.Equal(GameSystem.GameState.OnGameOver, Gs.State);
+        Assert.Equal(1f, Ui.FailDialog.alpha);
+        Assert.True(Ui.FailDialog.blocksRaycasts);
+    }
+
+    [Fact]
+    public void Rule_ShieldBlocksOneStrike()
+    {
+        Play(false);
+        P.ActivateShield();
+        Assert.True(Until(() => !P.ShieldActivated, 12));
+        Host.Run(0.2f);
+        Assert.False(Gs.buffShield.activeSelf);
+        Assert.NotEqual(PlayerController.Status.Dead, P.status);
+        Assert.True(Enemy(0).transform.position.x > 2.5f);
+        Assert.True(Until(() => P.status == PlayerController.Status.Dead, 6));
+    }
+
+    [Fact]
+    public void Job26_Pickups()
+    {
+        PlayerPrefs.SetString("currentWeapon", "sword2h3");
+        Play(false);
+        var drops = Levels[0].listEnemy[0];
+        drops.DiamondSpawn = 5; drops.SoulsSpawn = 1; drops.BuffDamageSpawn = 1; drops.BuffShieldSpawn = 1; drops.BuffCritSpawn = 1;
+        Assert.True(Fight(() => LiveItems.Count() == 5, 10));
+        foreach (var i in LiveItems.Where(i => i.Type == Item.ItemType.BuffDamage || i.Type == Item.ItemType.BuffShield))
+            i.transform.position = P.transform.position;
+        Host.Run(2f);
+        Assert.Equal(10, GameStats.DiamondCollected);
+        Assert.Equal(5, GameStats.level_diamondGot);
+        Assert.Equal(1, GameStats.Soul_Collected);
+        Assert.Equal("10", T._diamondText.text);
+        Assert.Equal("1", T._soulText.text);
+        Assert.True(P.ShieldActivated);
+        Assert.True(Gs.buffDamage.gameObject.activeSelf);
+        Assert.Contains(P.GetDamage(), new[] { 6f, 12f });
+        Host.Run(1.5f);
+        Assert.Empty(LiveItems);
+        Host.Run(12f);
+        Assert.False(Gs.buffDamage.gameObject.activeSelf);
+        Assert.Contains(P.GetDamage(), new[] { 5f, 10f });
+    }
+
+    [Fact]
+    public void Job27_Win()
+    {
+        Play(false);
+        Levels[0].listEnemy[5].DiamondSpawn = 5;
+        Assert.True(Fight(() => T._killedText.text == "6/6", 30));
+        Assert.Equal(0.5f, Time.timeScale);
+        Host.Run(5.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("CURRENT_LEVEL"));
+        Host.Run(1f);
+        Assert.Equal(GameSystem.GameState.OnWinner, Gs.State);
+        Assert.Equal(2, PlayerPrefs.GetInt("CURRENT_LEVEL"));
+        int stars = Spawn.GameTime() > Levels[0].TimerLevel ? 2 : 3, bonus = stars == 3 ? 70 : 30;
+        Assert.Equal(stars, PlayerPrefs.GetInt("StarGot"));
+        Assert.Equal(GameStats.DiamondCollected + bonus, PlayerPrefs.GetInt("LevelDiamondGot"));
+        Assert.Empty(LiveItems);
+        Host.Run(4f);
+        Assert.Equal(1f, Ui.WinDialog.alpha);
+        Assert.Equal(stars == 3 ? 1f : 0f, Ui.starController.Star_03.alpha);
+        Assert.Equal(bonus + " diamonds", T._diamondBonusWinnerText.text);
+        Assert.Equal(GameStats.DiamondCollected + bonus, UtilsGame.GetDiamondUser());
+    }
+
+    [Theory]
+    [InlineData(100, 3, 70)]
+    [InlineData(0, 2, 30)]
+    public void Rule_StarsAgainstTimerLevel(float timer, int stars, int bonus)
+    {
+        Play(false);
+        Levels[0].listEnemy.RemoveRange(1, 5);
+        Levels[0].TimerLevel = timer;
+        Assert.True(Fight(() => Gs.State == GameSystem.GameState.OnWinner, 20));
+        Assert.Equal(stars, PlayerPrefs.GetInt("StarGot"));
+        Assert.Equal(bonus, PlayerPrefs.GetInt("LevelDiamondGot"));
+        Assert.Equal(bonus, GameStats.DiamondBonus);
+    }
+
+    [Fact]
+    public void Job28_BossLevel()
+    {
+        Play(false, 2);
+        Levels[1].listEnemy.RemoveRange(1, 7);
+        Assert.True(Fight(() => Spawn.Enemies.Count == 1 && Enemy(0).state == StickManEnemy.State.Die, 10));
+        var alert = Named("Alert");
+        Assert.NotNull(alert);
+        Host.Run(2.8f);
+        Assert.True(alert.activeSelf);
+        var boss = Until(() => !alert.activeSelf, 1) ? Gs.EnemyPoolSystem.pools.Single(e => e.gameObject.activeSelf && e.state == StickManEnemy.State.Running) : null;
+        Assert.Equal(1.5f, boss.transform.localScale.x);
+        Assert.True(T._bossText.gameObject.activeSelf);
+        Assert.Equal("Thunder Chief", T._bossText.text);
+        Assert.True(Fight(() => Gs.State == GameSystem.GameState.OnWinner, 15));
+        Assert.Equal(3, PlayerPrefs.GetInt("CURRENT_LEVEL"));
+        Assert.Contains(LiveItems, i => i.Type == Item.ItemType.Equipment && i.rewardId == "thor");
+    }
+
+    [Fact]
+    public void Job29_Endless()
+    {
+        Play(true);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
+        Assert.Contains(Math.Abs(Enemy(0).transform.position.x), new[] { 17f, 19f, 21f });
+        Fight(() => false, 8);
+        Assert.Contains(Spawn.Enemies, e => e.Side == 1);
+        Assert.Contains(Spawn.Enemies, e => e.Side == -1);
+        Assert.Matches(@"^00:0\d$", T._timeText.text);
+        Assert.True(T._timeText.gameObject.activeSelf);
+        Assert.True(int.Parse(T._levelText.text) >= 2);
+        int kills = GameStats.killed;
+        Assert.True(kills > 0);
+        Assert.True(Until(() => Gs.State == GameSystem.GameState.OnGameOver, 15));
+        Host.Run(0.5f);
+        Assert.Equal(kills.ToString(), T._killedText.text);
+        Assert.Equal(kills, PlayerPrefs.GetInt("Killed"));
+        Assert.Equal(Spawn.GameTime(), PlayerPrefs.GetFloat("EndlessTimer"), 3);
+        Assert.True(PlayerPrefs.HasKey("EndlessDiamondGot"));
+        Assert.Equal(1f, Ui.FailDialog.alpha);
+    }
+
+    [Fact]
+    public void Rule_EndlessHitsFollowFibonacci()
+    {
+        Play(true);
+        Spawn.EndlessSpawnTime = 0.3f;
+        var seen = new Dictionary<StickManEnemy, (int, float)>();
+        Until(() =>
         {
-            Fight(0.5f);
-            W($"{Time.time:F1} ts={Time.timeScale} state={GameSystem.gs.State} p={p.transform.position.x:F1} enemies={s.Enemies.Count} " + string.Join(",", s.Enemies.Select(e => $"{e.transform.position.x:F1}:{e.state}")) +
-              $" lvl={ui.TextComponent._levelText.text} kill={ui.TextComponent._killedText.text} en={ui.TextComponent._energyText.text} combo={Find<ComboCount>().Count} power={p.powerManager.Power} player={p.status} win={ui.WinDialog.alpha} " +
-              $" items={Find<ItemPoolManager>().pools.Count(i => i.gameObject.activeSelf)} prefs={PlayerPrefs.GetInt("CURRENT_LEVEL", -1)} star={PlayerPrefs.GetInt("StarGot", -1)} ld={PlayerPrefs.GetInt("LevelDiamondGot", -1)} dtext={ui.TextComponent._diamondBonusWinnerText.text} dia={UtilsGame.GetDiamondUser()}");
+            foreach (var e in Spawn.Enemies.Where(e => !seen.ContainsKey(e))) seen[e] = (int.Parse(T._levelText.text), e.EnemyHealthBar.maxValue);
+            return seen.Values.Any(v => v.Item1 == 6);
+        }, 5);
+        var fib = new Dictionary<int, float> { [2] = 1, [3] = 2, [4] = 3, [5] = 5, [6] = 8 };
+        Assert.All(seen.Values.Where(v => v.Item2 > 0), v => Assert.Equal(fib[v.Item1], v.Item2));
+        Assert.Equal(5, seen.Values.Select(v => v.Item1).Distinct().Count());
+    }
+
+    [Fact]
+    public void Rule_CritRollDoublesDamage()
+    {
+        Play(false);
+        int crits = 0;
+        for (int i = 0; i < 400; i++)
+        {
+            bool crit = P.GetDamage() == 2 * P.stats.damage;
+            Assert.Equal(crit ? Color.red : Color.white, P.damageColor);
+            crits += crit ? 1 : 0;
         }
+        Assert.InRange(crits, 10, 40);
+    }
+
+    [Fact]
+    public void Job30_Energy()
+    {
+        Play(true);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
+        float e = Bar.Energy;
+        Host.Run(1f);
+        Assert.Equal(e - 15, Bar.Energy, 0);
+        Assert.Equal((int)(Bar.Energy / Bar.EnergyMax * 100) + " %", T._energyText.text);
+        Gs.EnergyLostSpeed = -500;
+        Assert.True(Until(() => Gs.State == GameSystem.GameState.OnGameOver, 3));
+        Host.Run(2f);
+        Assert.Equal(0, Bar.Energy);
+        Assert.Equal(1f, Ui.FailDialog.alpha);
+        Assert.Equal(Spawn.GameTime(), PlayerPrefs.GetFloat("EndlessTimer"), 3);
+    }
+
+    [Fact]
+    public void Rule_EnergyClampAndBonusBuffer()
+    {
+        Play(false);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
+        Bar.OnValueChange(1000);
+        Assert.Equal(Bar.EnergyMax, Bar.Energy);
+        P.Buff(Item.ItemType.BuffEnergy);
+        Assert.Equal(P.stats.energy * 0.3f, Gs.BonusEnergy);
+        Host.Run(1f);
+        Assert.Equal(Bar.EnergyMax, Bar.Energy);
+        Assert.Equal(P.stats.energy * 0.3f - 15, Gs.BonusEnergy, 0);
+        Assert.Equal("<color=#00b2ff>+" + (int)Gs.BonusEnergy + "</color>", T._bonusEnergyText.text);
+        Host.Run(4f);
+        Assert.Equal(0, Gs.BonusEnergy);
+        Assert.Equal("", T._bonusEnergyText.text);
+        Assert.True(Bar.Energy < Bar.EnergyMax);
+        Bar.OnValueChange(-100000);
+        Assert.Equal(0, Bar.Energy);
+    }
+
+    [Fact]
+    public void Job31_Pause()
+    {
+        Play(false);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
+        Ui.Pause(true);
+        Host.Run(0.3f);
+        float x = Enemy(0).transform.position.x;
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(1f, Ui.PausePanel.alpha);
+        Assert.Equal(GameSystem.GameState.OnPaused, Gs.State);
+        Assert.False(Spawn.CanSpawn);
+        Tap(1);
+        Host.Run(3f);
+        Assert.Equal(StickManEnemy.State.Pause, Enemy(0).state);
+        Assert.Equal(x, Enemy(0).transform.position.x);
+        Assert.Single(Spawn.Enemies);
+        Assert.Equal(0, P.transform.position.x);
+        Ui.Pause(false);
+        Host.Run(0.3f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0f, Ui.PausePanel.alpha);
+        Assert.Equal(GameSystem.GameState.OnStarted, Gs.State);
+        Assert.True(Enemy(0).transform.position.x < x);
+        Ui.ShowInventoryUI(true);
+        Host.Run(0.3f);
+        Assert.Equal(1f, Ui.InventoryUI.alpha);
+        Assert.Equal(GameSystem.GameState.OnPaused, Gs.State);
+        Assert.Equal(StickManEnemy.State.Pause, Enemy(0).state);
+        Ui.ShowInventoryUI(false);
+        Host.Run(0.3f);
+        Assert.Equal(GameSystem.GameState.OnStarted, Gs.State);
+        Assert.True(Spawn.CanSpawn);
+    }
+
+    [Fact]
+    public void Job32_SpecialSkill()
+    {
+        Play(false);
+        Levels[0].listEnemy[0].killHits = 20;
+        var button = P.powerManager.PowerImage.GetComponent<UnityEngine.UI.Button>();
+        P.powerManager.AddPower(100);
+        Assert.True(button.interactable);
+        P.ActivateSpecialSkill();
+        Assert.False(button.interactable);
+        Assert.Equal(100, P.powerManager.Power);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0 && Enemy(0).transform.position.x < 8.5f, 8));
+        float x = Enemy(0).transform.position.x;
+        P.powerManager.AddPower(100);
+        P.ActivateSpecialSkill();
+        Host.Run(0.6f);
+        Assert.InRange(Enemy(0).EnemyHealthBar.value, 20 - 12, 20 - 6);
+        Assert.True(Enemy(0).transform.position.x > x);
+        Assert.Equal(0, P.powerManager.Power);
+        Assert.False(button.interactable);
+        P.OnFullPowerActivate();
+        Assert.Equal("chem", P.playerPower.AnimationName);
+        Host.Run(P.playerPower.skeleton.Data.FindAnimation("chem").Duration + 0.1f);
+        Assert.Null(P.playerPower.AnimationName);
+    }
+
+    [Fact]
+    public void Job33_RestartNextLevelAndHome()
+    {
+        Play(false);
+        var first = Gs;
+        Gs.GameRestart();
+        Host.Run(0.5f);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        Assert.NotSame(first, Gs);
+        first = Gs;
+        Spawn.NextLevel();
+        Host.Run(0.5f);
+        Assert.NotSame(first, Gs);
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
+        Ui.BackToHome();
+        Host.Run(0.5f);
+        Assert.Equal("Home", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void Job34_HudDetails()
+    {
+        Play(false);
+        Assert.True(Until(() => Spawn.Enemies.Count == 1, 2));
+        Ui.ArrowCheck();
+        Ui.ArrowCheck();
+        Assert.True(Ui.RightArrow.enabled);
+        Assert.False(Ui.LeftArrow.enabled);
+        Assert.True(Until(() => Spawn.Enemies.Count == 2 && Enemy(0).transform.position.x < 8.5f, 3));
+        Ui.ArrowCheck();
+        Ui.ArrowCheck();
+        Assert.True(Ui.LeftArrow.enabled);
+        Assert.False(Ui.RightArrow.enabled);
+        Ui.SlashMiss();
+        Host.Run(0.26f);
+        Assert.Equal(1f, Ui.MissPanel.alpha);
+        Host.Run(0.2f);
+        Assert.Equal(0f, Ui.MissPanel.alpha);
+        Ui.BossAppear("Iron Shogun");
+        Assert.True(T._bossText.gameObject.activeSelf);
+        Assert.Equal("Iron Shogun", T._bossText.text);
+        var delay = Find<ButtonDelay>();
+        Assert.NotNull(delay);
+        delay.SetDelayTime();
+        Host.Step();
+        Assert.Equal((0.45f - 1 / 60f) / 0.5f, delay.ButtonOverlay.fillAmount, 2);
+    }
+
+    [Fact]
+    public void Rule_ItemPoolReusesReturnedItemsAndClearsTheField()
+    {
+        Play(false);
+        var pool = ItemPoolManager.instance;
+        var a = pool.SpawnItem(Vector3.zero, Item.ItemType.Soul);
+        pool.ReturnPoolItem(a.gameObject);
+        Assert.False(a.gameObject.activeSelf);
+        Assert.Same(a, pool.SpawnItem(Vector3.zero, Item.ItemType.Diamond));
+        pool.SpawnItem(Vector3.one, Item.ItemType.BuffCrit);
+        pool.ReturnAllPool();
+        Assert.Empty(LiveItems);
+        Assert.Equal(10, pool.pools.Count);
+    }
+
+    [Fact]
+    public void Rule_GameStatsLoadAndSave()
+    {
+        PlayerPrefs.SetInt("CURRENT_LEVEL", 3);
+        PlayerPrefs.SetInt("StarGot", 7);
+        PlayerPrefs.SetFloat("EndlessTimer", 12.5f);
+        GameStats.Soul_Collected = 4;
+        GameStats.Initialize();
+        Assert.Equal((3, 7, 12.5f, 0, 0), (GameStats.levelPass, GameStats.starGot, GameStats.endless_timer, GameStats.killed, GameStats.Soul_Collected));
+        GameStats.killed = 9; GameStats.level_diamondGot = 40; GameStats.endless_diamondGot = 6;
+        GameStats.SetKilled(); GameStats.SetDiamondLevel(); GameStats.SetEndlessDiamond();
+        Host.PlayerPrefsFolder = prefsFolder;
+        GameStats.Initialize();
+        Assert.Equal((9, 40, 6), (GameStats.killed, GameStats.level_diamondGot, GameStats.endless_diamondGot));
     }
 }

@@ -18,6 +18,9 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        // A new launch starts the game's static values (UserObject, GameStats ...) afresh.
+        foreach (var type in typeof(UserObject).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition))
+            type.TypeInitializer?.Invoke(null, null);
         Host.Reset();
         Host.PlayerPrefsFolder = prefsFolder;
         Scenes.Register();

@@ -197,7 +197,7 @@ public class HomeMenuTests : GameTest
         wheel.WatchVideoForSpin();
         Host.Run(4.5f);
         var reward = Menu.rewardManager;
-        Assert.Equal(sector, Stopped(wheel));
+        Assert.Equal(sector + wheel.Circle.transform.eulerAngles.z + " " + string.Join(",", wheel.spinEmpties.Select(s => s.name + s.Angle)), Stopped(wheel));
         Assert.Equal((diamonds, souls), (Diamonds, Souls));
         Assert.Contains(shown, reward.rootItem.activeSelf ? reward.txt_name.text : reward.txt_Content.text);
         if (item != "")

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -304,6 +302,7 @@ public class LoadingHomeTests : GameTest
         Assert.Equal(("sword1h1", "hat0"), (PlayerPrefs.GetString("currentWeapon"), PlayerPrefs.GetString("currentHat")));
         Find<ShopManager>().CancelPreview();
         Assert.Equal(("hat0", "sword1h1"), (items.currentHat.ID, items.currentWeapon.ID));
+        Assert.Same(items.currentHat.sprite, items.hatRenderer.sprite);
         Row("wolf").Preview();
         Find<ShopManager>().Shop.HatShop.GetComponent<TabManager>().CancelPreview();
         Assert.Equal("hat0", items.currentHat.ID);
@@ -415,5 +414,21 @@ public class LoadingHomeTests : GameTest
         Restart();
         LoadHome();
         Assert.Equal(("2/2", "Owned"), (Row("fist1").componetUI.ProgressText.text, Row("fist1").componetUI.ButtonBuyText.text));
+    }
+
+    [Fact]
+    public void Rule_CancelPreviewWithNothingSaved()
+    {
+        NoPopups();
+        LoadHome();
+        var items = ItemManager.instance;
+        Row("thor").Preview();
+        Row("fist2").Preview();
+        Find<ShopManager>().CancelPreview();
+        Assert.Equal(("hat0", "sword1h1"), (items.currentHat?.ID, items.currentWeapon?.ID));
+        Assert.Same(items.currentHat.sprite, items.hatRenderer.sprite);
+        Row("wolf").Preview();
+        Find<ShopManager>().Shop.HatShop.GetComponent<TabManager>().CancelPreview();
+        Assert.Equal("hat0", items.currentHat?.ID);
     }
 }
