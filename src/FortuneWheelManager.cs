@@ -320,7 +320,6 @@ public class FortuneWheelManager : MonoBehaviour
 
                     btn_free.gameObject.SetActive(true);
 
-                    UserObject.notification_spin += 2;
                     txt_timer.text = "[" + UserObject.notification_spin + "] FREE";
                     if (UserObject.notification_spin > 0)
                     {

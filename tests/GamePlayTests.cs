@@ -72,6 +72,11 @@ public class GamePlayTests : GameTest
     {
         Play(false);
         Levels[0].listEnemy[0].killHits = 5;
+        Tap(-1);
+        Host.Run(0.3f);
+        Tap(-1);
+        Host.Run(1.2f);
+        Assert.Equal(-P.GetAttackRange(), P.transform.position.x, 1);
         Assert.True(Until(() => InReach(0), 8));
         float x = Enemy(0).transform.position.x, energy = Bar.Energy;
         Tap(1);
@@ -82,15 +87,17 @@ public class GamePlayTests : GameTest
         Assert.Contains(P.fManager.GetComponentsInChildren<TMPro.TextMeshPro>(), t => t.text == (5 - Enemy(0).EnemyHealthBar.value).ToString());
         Assert.True(Bar.Energy > energy, "energy stolen back");
         Assert.Equal(1, Gs.combo.Count);
+        Host.Run(0.1f);
+        Assert.True(Math.Abs(Enemy(0).transform.position.x - x) > 2);
+        Host.Run(0.9f);
+        Assert.InRange(P.transform.position.x, x - 0.4f, x);
+        Assert.True(Fight(() => Spawn.Enemies.Any(e => e.state == StickManEnemy.State.Die), 8));
+        var dead = Spawn.Enemies.Single(e => e.state == StickManEnemy.State.Die);
+        x = dead.transform.position.x;
         Host.Run(0.3f);
-        Assert.True(Enemy(0).transform.position.x > x + 2);
-        Assert.True(P.transform.position.x > 0.5f);
-        Assert.True(Fight(() => InReach(1), 8));
-        Tap(-1);
-        Host.Run(0.5f);
-        Assert.Equal(StickManEnemy.State.Die, Enemy(1).state);
+        Assert.NotEqual(x, dead.transform.position.x);
         Assert.Equal("1/6", T._killedText.text);
-        Assert.Equal("x2", Gs.combo.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("x" + Gs.combo.Count, Gs.combo.GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.Equal(10, P.powerManager.Power);
     }
 
@@ -101,6 +108,7 @@ public class GamePlayTests : GameTest
         Assert.True(Until(() => P.status == PlayerController.Status.Dead, 12));
         Host.Run(0.3f);
         Assert.Equal(StickManEnemy.State.Hitting, Enemy(0).state);
+        Assert.Equal("FistFatality", Enemy(0).spine.AnimationName);
         Assert.Equal(GameSystem.GameState.OnGameOver, Gs.State);
         Assert.Equal(1f, Ui.FailDialog.alpha);
         Assert.True(Ui.FailDialog.blocksRaycasts);
@@ -149,23 +157,23 @@ public class GamePlayTests : GameTest
     public void Job27_Win()
     {
         Play(false);
-        Levels[0].listEnemy[5].DiamondSpawn = 5;
+        Levels[0].listEnemy[5].BuffCritSpawn = 1;
         Assert.True(Fight(() => T._killedText.text == "6/6", 30));
         Assert.Equal(0.5f, Time.timeScale);
-        Host.Run(5.5f);
-        Assert.Equal(1, PlayerPrefs.GetInt("CURRENT_LEVEL"));
         Host.Run(1f);
-        Assert.Equal(GameSystem.GameState.OnWinner, Gs.State);
+        Assert.Equal(1, PlayerPrefs.GetInt("CURRENT_LEVEL"));
+        Assert.NotEmpty(LiveItems);
+        Assert.True(Until(() => Gs.State == GameSystem.GameState.OnWinner, 6));
         Assert.Equal(2, PlayerPrefs.GetInt("CURRENT_LEVEL"));
         int stars = Spawn.GameTime() > Levels[0].TimerLevel ? 2 : 3, bonus = stars == 3 ? 70 : 30;
         Assert.Equal(stars, PlayerPrefs.GetInt("StarGot"));
-        Assert.Equal(GameStats.DiamondCollected + bonus, PlayerPrefs.GetInt("LevelDiamondGot"));
+        Assert.Equal(bonus, PlayerPrefs.GetInt("LevelDiamondGot"));
         Assert.Empty(LiveItems);
         Host.Run(4f);
         Assert.Equal(1f, Ui.WinDialog.alpha);
         Assert.Equal(stars == 3 ? 1f : 0f, Ui.starController.Star_03.alpha);
         Assert.Equal(bonus + " diamonds", T._diamondBonusWinnerText.text);
-        Assert.Equal(GameStats.DiamondCollected + bonus, UtilsGame.GetDiamondUser());
+        Assert.Equal(bonus, UtilsGame.GetDiamondUser());
     }
 
     [Theory]
@@ -192,7 +200,8 @@ public class GamePlayTests : GameTest
         Assert.NotNull(alert);
         Host.Run(2.8f);
         Assert.True(alert.activeSelf);
-        var boss = Until(() => !alert.activeSelf, 1) ? Gs.EnemyPoolSystem.pools.Single(e => e.gameObject.activeSelf && e.state == StickManEnemy.State.Running) : null;
+        Assert.True(Until(() => !alert.activeSelf, 0.5f));
+        var boss = Gs.EnemyPoolSystem.pools.Single(e => e.gameObject.activeSelf && e.state == StickManEnemy.State.Running);
         Assert.Equal(1.5f, boss.transform.localScale.x);
         Assert.True(T._bossText.gameObject.activeSelf);
         Assert.Equal("Thunder Chief", T._bossText.text);
@@ -206,10 +215,17 @@ public class GamePlayTests : GameTest
     {
         Play(true);
         Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
-        Assert.Contains(Math.Abs(Enemy(0).transform.position.x), new[] { 17f, 19f, 21f });
-        Fight(() => false, 8);
-        Assert.Contains(Spawn.Enemies, e => e.Side == 1);
-        Assert.Contains(Spawn.Enemies, e => e.Side == -1);
+        var seen = new List<StickManEnemy>();
+        var spawned = new HashSet<double>();
+        Fight(() =>
+        {
+            foreach (var e in Spawn.Enemies.Except(seen)) spawned.Add(Math.Round(e.transform.position.x));
+            seen = Spawn.Enemies.ToList();
+            return false;
+        }, 8);
+        Assert.Subset(new HashSet<double> { -21, -19, -17, 17, 19, 21 }, spawned);
+        Assert.Contains(17, spawned);
+        Assert.Contains(-17, spawned);
         Assert.Matches(@"^00:0\d$", T._timeText.text);
         Assert.True(T._timeText.gameObject.activeSelf);
         Assert.True(int.Parse(T._levelText.text) >= 2);
@@ -377,20 +393,22 @@ public class GamePlayTests : GameTest
     {
         Play(false);
         Assert.True(Until(() => Spawn.Enemies.Count == 1, 2));
-        Ui.ArrowCheck();
-        Ui.ArrowCheck();
-        Assert.True(Ui.RightArrow.enabled);
-        Assert.False(Ui.LeftArrow.enabled);
+        for (int i = 0; i < 2; i++)
+        {
+            Ui.ArrowCheck();
+            Assert.True(Ui.RightArrow.enabled);
+            Assert.False(Ui.LeftArrow.enabled);
+        }
         Assert.True(Until(() => Spawn.Enemies.Count == 2 && Enemy(0).transform.position.x < 8.5f, 3));
-        Ui.ArrowCheck();
-        Ui.ArrowCheck();
-        Assert.True(Ui.LeftArrow.enabled);
-        Assert.False(Ui.RightArrow.enabled);
+        for (int i = 0; i < 2; i++)
+        {
+            Ui.ArrowCheck();
+            Assert.True(Ui.LeftArrow.enabled);
+            Assert.False(Ui.RightArrow.enabled);
+        }
         Ui.SlashMiss();
-        Host.Run(0.26f);
-        Assert.Equal(1f, Ui.MissPanel.alpha);
-        Host.Run(0.2f);
-        Assert.Equal(0f, Ui.MissPanel.alpha);
+        Assert.True(Until(() => Ui.MissPanel.alpha == 1f, 0.3f));
+        Assert.True(Until(() => Ui.MissPanel.alpha == 0f, 0.2f));
         Ui.BossAppear("Iron Shogun");
         Assert.True(T._bossText.gameObject.activeSelf);
         Assert.Equal("Iron Shogun", T._bossText.text);

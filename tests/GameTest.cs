@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -14,13 +18,24 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+    // No test reaches an outside address: HTTP (the leaderboard's avatars) goes to a closed port on this machine.
+    [ModuleInitializer]
+    internal static void NoOutsideAddress() => HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9", true);
+
     protected readonly string prefsFolder = Directory.CreateTempSubdirectory("prefs").FullName;
 
     protected GameTest()
     {
-        // A new launch starts the game's static values (UserObject, GameStats ...) afresh.
-        foreach (var type in typeof(UserObject).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition))
-            type.TypeInitializer?.Invoke(null, null);
+        // A new launch starts the game's static values (UserObject, GameStats ...) afresh: their
+        // static initializers run again (a call through IL, since reflection runs one only once).
+        foreach (var type in typeof(UserObject).Assembly.GetTypes().Where(t => t.Namespace == null && t.TypeInitializer != null && !t.IsGenericTypeDefinition))
+        {
+            var rerun = new DynamicMethod("rerun", null, null, type.Module, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(OpCodes.Call, type.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
         Host.Reset();
         Host.PlayerPrefsFolder = prefsFolder;
         Scenes.Register();

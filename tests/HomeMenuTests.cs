@@ -9,10 +9,6 @@ using Xunit;
 
 public class HomeMenuTests : GameTest
 {
-    // No test reaches an outside address: HTTP (the leaderboard's avatars) goes to a closed port on this machine.
-    [ModuleInitializer]
-    internal static void NoOutsideAddress() => HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9", true);
-
     static MenuUIController Menu => MenuUIController.instance;
     static int Diamonds => UtilsGame.GetDiamondUser();
     static int Souls => UtilsGame.GetSouls();
@@ -49,9 +45,8 @@ public class HomeMenuTests : GameTest
         return Menu.spinPopup.GetComponent<FortuneWheelManager>();
     }
 
-    // The sector under the wheel's rest angle.
-    static string Stopped(FortuneWheelManager wheel) => wheel.spinEmpties
-        .FirstOrDefault(s => Math.Abs(((wheel.Circle.transform.eulerAngles.z + s.Angle) % 360 + 540) % 360 - 180) < 1)?.name;
+    // The angle the wheel rests at, as the sectors are placed (23, 68, 115, 155, 200, 250, 291, 335).
+    static int Rest(FortuneWheelManager wheel) => (int)Math.Round(360 - wheel.Circle.transform.eulerAngles.z) % 360;
 
     static BonusManager Bonus(int daysAgo, int index)
     {
@@ -175,29 +170,29 @@ public class HomeMenuTests : GameTest
         wheel.ClickedFree();
         Assert.Equal(("[0] FREE", false), (wheel.txt_timer.text, wheel.btn_free.interactable));
         Host.Run(4.5f);
-        Assert.Equal("Diamond500", Stopped(wheel));
+        Assert.Equal(155, Rest(wheel));
         Assert.Equal(500, Diamonds);
         Assert.True(Menu.rewardManager.gameObject.activeSelf);
         Assert.Equal("Congratulation! You have received 500 Diamond.", Reward);
     }
 
     [Theory]
-    [InlineData(499, "Diamond100", 100, 0, "", "You have received 100 Diamond.")]
-    [InlineData(500, "Soul20", 0, 20, "", "<color=#0077ff>20</color> Soul.")]
-    [InlineData(799, "FreeSpin2", 0, 0, "", "<color=#5dff00>2</color> Spin Free.")]
-    [InlineData(800, "Diamond500", 500, 0, "", "You have received 500 Diamond.")]
-    [InlineData(949, "Soul50", 0, 50, "", "<color=#0077ff>50</color> Soul.")]
-    [InlineData(950, "SpinHat1", 0, 0, "gandalf", "WIZARD HAT")]
-    [InlineData(995, "SpinHat2", 0, 0, "goku", "FIGHTER HAIR")]
-    [InlineData(999, "SpinWeapon", 0, 0, "axe8", "STORM AXE")]
-    public void Rule_WheelSectorPrizes(int roll, string sector, int diamonds, int souls, string item, string shown)
+    [InlineData(499, 23, 100, 0, "", "You have received 100 Diamond.")]
+    [InlineData(500, 291, 0, 20, "", "<color=#0077ff>20</color> Soul.")]
+    [InlineData(799, 200, 0, 0, "", "<color=#5dff00>2</color> Spin Free.")]
+    [InlineData(800, 155, 500, 0, "", "You have received 500 Diamond.")]
+    [InlineData(949, 115, 0, 50, "", "<color=#0077ff>50</color> Soul.")]
+    [InlineData(950, 250, 0, 0, "gandalf", "WIZARD HAT")]
+    [InlineData(995, 335, 0, 0, "goku", "FIGHTER HAIR")]
+    [InlineData(999, 68, 0, 0, "axe8", "STORM AXE")]
+    public void Rule_WheelSectorPrizes(int roll, int angle, int diamonds, int souls, string item, string shown)
     {
         LoadHome();
         var wheel = Wheel(roll);
         wheel.WatchVideoForSpin();
         Host.Run(4.5f);
         var reward = Menu.rewardManager;
-        Assert.Equal(sector + wheel.Circle.transform.eulerAngles.z + " " + string.Join(",", wheel.spinEmpties.Select(s => s.name + s.Angle)), Stopped(wheel));
+        Assert.Equal(angle, Rest(wheel));
         Assert.Equal((diamonds, souls), (Diamonds, Souls));
         Assert.Contains(shown, reward.rootItem.activeSelf ? reward.txt_name.text : reward.txt_Content.text);
         if (item != "")
@@ -215,7 +210,7 @@ public class HomeMenuTests : GameTest
         wheel.TurnWheelForCoin();
         Assert.Equal(left.ToString(), Menu.txt_dimond.text);
         Host.Run(4.5f);
-        Assert.Equal((left, souls, message), (Diamonds, Souls, Reward));
+        Assert.Equal((left, souls, message, true), (Diamonds, Souls, Reward, Menu.rewardManager.gameObject.activeSelf));
     }
 
     [Theory]
