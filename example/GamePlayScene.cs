@@ -51,6 +51,7 @@ public static partial class Scenes
         var power = Add<Image>("PowerButton", ui.PlayUI.transform);
         power.gameObject.AddComponent<Button>().interactable = false;
         player.powerManager = new PowerManager { PowerImage = power };
+        Fill(Add<ButtonDelay>("SlashButton", ui.PlayUI.transform));
         player.fManager = Add<FloatTextManager>("FloatText", player.transform);
         var floating = Add<FloatingText>("FloatingText", null, false);
         floating._currentTransform = floating.transform;

@@ -571,9 +571,9 @@ public class StickManEnemy : MonoBehaviour
 
     private void HandleEvent(TrackEntry trackEntry, Event e)
     {
-        // The animation's "Fatality" event ends the round only while the enemy is Hitting, so the
-        // same event is ignored in any other state.
-        if (e.Data.Name == "Fatality" && state == State.Hitting)
+        // The animation's "Fatality" event ends the round only while the enemy is Hitting and the
+        // game is not over yet, so the same event is ignored in any other state or from a second enemy.
+        if (e.Data.Name == "Fatality" && state == State.Hitting && gs.State != GameSystem.GameState.OnGameOver)
         {
             PlayerController.instance.MoveChange(false);
             gs.player.ChangeStatus(PlayerController.Status.Dead);
