@@ -134,7 +134,14 @@ public class LoadingHomeTests : GameTest
         Assert.False(AudioManager.instance.isMusic());
         Assert.True(UtilsGame.isNotification());
         Assert.True(UtilsGame.isEffectBlood());
-        Assert.True(AudioManager.instance.effectSource.mute);
+        var effects = AudioManager.instance.effectSource;
+        Assert.True(effects.mute);
+        effects.Stop();
+        AudioManager.instance.TapSound();
+        Assert.False(effects.isPlaying);
+        control.SoundToggle();
+        AudioManager.instance.TapSound();
+        Assert.True(effects.isPlaying && !effects.mute);
         Assert.False(AudioManager.instance.musicSource.isPlaying);
         control.MusicToggle();
         Assert.True(AudioManager.instance.musicSource.isPlaying);
