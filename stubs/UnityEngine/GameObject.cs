@@ -42,7 +42,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) Host.Activate(this, !was);
         }
 
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)

@@ -1,5 +1,4 @@
 // Stands in for Unity's Rect, Ray, Plane and LayerMask.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -45,23 +44,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         public int value;
-
-        // The project's layer names: Unity's built-in ones; a name asked for the first time gets the next free layer.
-        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-
-        public static int NameToLayer(string layerName)
-        {
-            int i = names.IndexOf(layerName);
-            if (i < 0 && names.Count < 32) { names.Add(layerName); i = names.Count - 1; }
-            return i;
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-            return mask;
-        }
 
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
