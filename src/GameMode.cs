@@ -397,7 +397,7 @@ public class GameSystem : MonoBehaviour
     public void SystemPause()
     {
         player.MoveChange(false);
-        SpawnSystem.Enemies.ForEach(e=>e.Pause());
+        SpawnSystem.Enemies.ForEach(e => { if (e.state != StickManEnemy.State.Die) e.Pause(); });
         SpawnSystem.CanSpawn = false;
 
         // ChangeState saves the current state as PreviousState, which SystemContinue returns to.
@@ -408,7 +408,7 @@ public class GameSystem : MonoBehaviour
     public void SystemContinue()
     {
         player.MoveChange(true);
-        SpawnSystem.Enemies.ForEach(e => e.UnPause());
+        SpawnSystem.Enemies.ForEach(e => { if (e.state != StickManEnemy.State.Die) e.UnPause(); });
         SpawnSystem.CanSpawn = true;
 
 

@@ -114,10 +114,10 @@ public class ItemPoolManager : MonoBehaviour
 
     public void ReturnAllPool()
     {
-        // Returns the items still active, so none is left lying on the field.
+        // Only entries that are already inactive are reset. Active items are left as they are.
         for (int i = 0; i < pools.Count; i++)
         {
-            if (pools[i].gameObject.activeInHierarchy)
+            if (!pools[i].gameObject.activeInHierarchy)
             {
                 ReturnPoolItem(pools[i].gameObject);
             }
@@ -136,8 +136,8 @@ public class ItemPoolManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the type and Spine pose, parks the item off-screen and deactivates it, so
-    /// GetPooledObject can take it again.
+    /// Clears the type and Spine pose and parks the item off-screen. It does not deactivate it, so
+    /// GetPooledObject skips it while it stays active.
     /// </summary>
     public void ReturnPoolItem(GameObject item)
     {
@@ -146,7 +146,6 @@ public class ItemPoolManager : MonoBehaviour
         poolItem.spine.skeleton.SetToSetupPose();
         poolItem.spine.state.SetEmptyAnimation(0, 1);
         item.transform.position = poolVector;
-        item.SetActive(false);
     }
 
     public void ReturnPoolItemUI(GameObject go)

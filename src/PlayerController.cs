@@ -616,7 +616,7 @@ public class PlayerController : MonoBehaviour
         {
             var enemy = gs.EnemyPoolSystem.pools[i];
 
-            if (!enemy.gameObject.activeInHierarchy) continue;
+            if (!enemy.gameObject.activeInHierarchy || enemy.state == StickManEnemy.State.Die) continue;
 
             if (Mathf.Abs(RealPosition.position.x - enemy.transform.position.x) < 0.8f)
             {
@@ -695,6 +695,7 @@ public class PlayerController : MonoBehaviour
             GameStats.SetKilled();
             GameStats.endless_timer += gs.SpawnSystem.GameTime();
             GameStats.SetTimer();
+            uiController.SaveUserValue();
         }
         uiController.ShowFail();
     }

@@ -402,7 +402,7 @@ public class SpawnSystem : MonoBehaviour
     /// </summary>
     public int GetDiamondBonusByStar()
     {
-        int diamondBonus = levels[_currentLevel - 1].NumberDiamondForStar;
+        int diamondBonus = levels[_currentLevel - 2].NumberDiamondForStar;
         int star = 0;
         for (int j = 0; j < LevelStar; j++)
         {
@@ -421,9 +421,7 @@ public class SpawnSystem : MonoBehaviour
         gs.UISystem.SetUserValue(UtilsGame.GetSouls(), UtilsGame.GetDiamondUser());
         Time.timeScale = 1;
         ResetKilled();
-        // The saved level is used unchecked for the calls before the first spawn; the clamp
-        // applies only inside the loop.
-        _currentLevel = PlayerPrefs.GetInt("CURRENT_LEVEL", 1);
+        _currentLevel = Mathf.Clamp(PlayerPrefs.GetInt("CURRENT_LEVEL", 1), 1, levels.Count);
         LevelStar = 3;
         GameEnd = false;
 

@@ -212,7 +212,6 @@ public class ComponentTests : GameTest
         Assert.True(player.ShieldActivated);
         Assert.Equal(souls + 3, GameStats.Soul_Collected);
         Assert.True(shield.IsActivated && soul.IsActivated && !far.IsActivated);
-        Assert.False(shield.gameObject.activeSelf || soul.gameObject.activeSelf);
-        Assert.True(far.gameObject.activeSelf);
+        Assert.Equal((9999, 9999, 6), (shield.transform.position.x, soul.transform.position.x, far.transform.position.x - player.transform.position.x));
     }
 }

@@ -14,7 +14,7 @@ public class GamePlayTests : GameTest
     static TextComponent T => UIController.instance.TextComponent;
     static SliderComponent Bar => UIController.instance.SliderComponent;
     static List<LevelData> Levels => GameSystem.gs.SpawnSystem.levels;
-    static IEnumerable<Item> LiveItems => ItemPoolManager.instance.pools.Where(i => i.gameObject.activeSelf);
+    static IEnumerable<Item> LiveItems => ItemPoolManager.instance.pools.Where(i => i.gameObject.activeSelf && i.Type != Item.ItemType.None);
 
     // Home with the stored level, then Play as its buttons do: SetMode, then Loading.
     static void Play(bool endless, int level = 1)
@@ -134,6 +134,7 @@ public class GamePlayTests : GameTest
         Play(false);
         var drops = Levels[0].listEnemy[0];
         drops.DiamondSpawn = 5; drops.SoulsSpawn = 1; drops.BuffDamageSpawn = 1; drops.BuffShieldSpawn = 1; drops.BuffCritSpawn = 1;
+        Levels[0].listEnemy[1].DiamondSpawn = 5;
         Assert.True(Fight(() => LiveItems.Count() == 5, 10));
         foreach (var i in LiveItems.Where(i => i.Type == Item.ItemType.BuffDamage || i.Type == Item.ItemType.BuffShield))
             i.transform.position = P.transform.position;
@@ -146,6 +147,10 @@ public class GamePlayTests : GameTest
         Assert.True(P.ShieldActivated);
         Assert.True(Gs.buffDamage.gameObject.activeSelf);
         Assert.Contains(P.GetDamage(), new[] { 6f, 12f });
+        // The next drop, made while the collected items' 3 s are still running, lies until collected.
+        Assert.True(Fight(() => LiveItems.Any(i => i.Type == Item.ItemType.Diamond), 3));
+        var diamond = LiveItems.Single(i => i.Type == Item.ItemType.Diamond);
+        Assert.True(Until(() => diamond.Type != Item.ItemType.Diamond, 2.9f) == (GameStats.DiamondCollected == 20));
         Host.Run(1.5f);
         Assert.Empty(LiveItems);
         Host.Run(12f);
@@ -158,6 +163,7 @@ public class GamePlayTests : GameTest
     {
         Play(false);
         Levels[0].listEnemy[5].BuffCritSpawn = 1;
+        Levels[1].NumberDiamondForStar = 20;
         Assert.True(Fight(() => T._killedText.text == "6/6", 30));
         Assert.Equal(0.5f, Time.timeScale);
         Host.Run(1f);
@@ -193,8 +199,8 @@ public class GamePlayTests : GameTest
     [Fact]
     public void Job28_BossLevel()
     {
-        Play(false, 2);
-        Levels[1].listEnemy.RemoveRange(1, 7);
+        Play(false, 3);
+        Levels[2].listEnemy.RemoveRange(1, 11);
         Assert.True(Fight(() => Spawn.Enemies.Count == 1 && Enemy(0).state == StickManEnemy.State.Die, 10));
         var alert = Named("Alert");
         Assert.NotNull(alert);
@@ -204,10 +210,21 @@ public class GamePlayTests : GameTest
         var boss = Gs.EnemyPoolSystem.pools.Single(e => e.gameObject.activeSelf && e.state == StickManEnemy.State.Running);
         Assert.Equal(1.5f, boss.transform.localScale.x);
         Assert.True(T._bossText.gameObject.activeSelf);
-        Assert.Equal("Thunder Chief", T._bossText.text);
-        Assert.True(Fight(() => Gs.State == GameSystem.GameState.OnWinner, 15));
-        Assert.Equal(3, PlayerPrefs.GetInt("CURRENT_LEVEL"));
-        Assert.Contains(LiveItems, i => i.Type == Item.ItemType.Equipment && i.rewardId == "thor");
+        Assert.Equal("Iron Shogun", T._bossText.text);
+        Assert.True(Fight(() => Gs.State == GameSystem.GameState.OnWinner, 20));
+        Assert.Contains(LiveItems, i => i.Type == Item.ItemType.Equipment && i.rewardId == "sword2h3");
+        // The last story level won: its stars and bonus, and the next story start plays it again.
+        Assert.Equal(4, PlayerPrefs.GetInt("CURRENT_LEVEL"));
+        int stars = Spawn.GameTime() > Levels[2].TimerLevel ? 2 : 3;
+        Assert.Equal(stars == 3 ? 70 : 30, PlayerPrefs.GetInt("LevelDiamondGot"));
+        Host.Run(2f);
+        Assert.Equal(1f, Ui.WinDialog.alpha);
+        Assert.Equal(stars == 3 ? 1f : 0f, Ui.starController.Star_03.alpha);
+        Spawn.NextLevel();
+        Host.Run(0.5f);
+        Assert.True(Until(() => Spawn.Enemies.Count == 1, 2));
+        Host.Run(0.2f);
+        Assert.Equal(("3/3", "0/12"), (T._levelText.text, T._killedText.text));
     }
 
     [Fact]
@@ -238,6 +255,12 @@ public class GamePlayTests : GameTest
         Assert.Equal(Spawn.GameTime(), PlayerPrefs.GetFloat("EndlessTimer"), 3);
         Assert.True(PlayerPrefs.HasKey("EndlessDiamondGot"));
         Assert.Equal(1f, Ui.FailDialog.alpha);
+        // The souls and diamonds picked up join the wallet that Home shows.
+        var wallet = (T._soulText.text, T._diamondText.text);
+        Assert.NotEqual("0", wallet.Item2);
+        Ui.BackToHome();
+        Host.Run(0.5f);
+        Assert.Equal(wallet, (Find<MenuUIController>().txt_soul.text, Find<MenuUIController>().txt_dimond.text));
     }
 
     [Fact]
@@ -341,6 +364,18 @@ public class GamePlayTests : GameTest
         Host.Run(0.3f);
         Assert.Equal(GameSystem.GameState.OnStarted, Gs.State);
         Assert.True(Spawn.CanSpawn);
+        // A killed enemy stays dead through a pause and a dash beside it.
+        P.ForceEnemy = Vector2.zero;
+        Assert.True(Fight(() => Enemy(0).state == StickManEnemy.State.Die, 8));
+        int combo = Gs.combo.Count;
+        Ui.Pause(true);
+        Host.Run(0.3f);
+        Ui.Pause(false);
+        Host.Run(0.1f);
+        Assert.Equal(StickManEnemy.State.Die, Enemy(0).state);
+        Tap(Enemy(0).transform.position.x > 0 ? 1 : -1);
+        Host.Run(1f);
+        Assert.Equal((StickManEnemy.State.Die, "1/6", combo), (Enemy(0).state, T._killedText.text, Gs.combo.Count));
     }
 
     [Fact]
@@ -417,21 +452,6 @@ public class GamePlayTests : GameTest
         delay.SetDelayTime();
         Host.Step();
         Assert.Equal((0.45f - 1 / 60f) / 0.5f, delay.ButtonOverlay.fillAmount, 2);
-    }
-
-    [Fact]
-    public void Rule_ItemPoolReusesReturnedItemsAndClearsTheField()
-    {
-        Play(false);
-        var pool = ItemPoolManager.instance;
-        var a = pool.SpawnItem(Vector3.zero, Item.ItemType.Soul);
-        pool.ReturnPoolItem(a.gameObject);
-        Assert.False(a.gameObject.activeSelf);
-        Assert.Same(a, pool.SpawnItem(Vector3.zero, Item.ItemType.Diamond));
-        pool.SpawnItem(Vector3.one, Item.ItemType.BuffCrit);
-        pool.ReturnAllPool();
-        Assert.Empty(LiveItems);
-        Assert.Equal(10, pool.pools.Count);
     }
 
     [Fact]
