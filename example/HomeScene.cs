@@ -48,15 +48,21 @@ public static partial class Scenes
         dialog.gameObject.AddComponent<CanvasGroup>().alpha = 0;
         menu.dialog = Fill(dialog);
         var reward = Add<RewardManager>("RewardPopup", ui, false);
-        reward.rootMessenger = Obj("RewardMessage", reward.transform);
+        reward._child = Obj("RewardContent", reward.transform).transform;
+        reward.rootMessenger = Obj("RewardMessage", reward._child);
         reward.txt_Content = Add<Text>("RewardText", reward.rootMessenger.transform);
-        reward.rootItem = Obj("RewardItem", reward.transform);
+        reward.rootItem = Obj("RewardItem", reward._child);
         reward.txt_name = Add<Text>("RewardItemName", reward.rootItem.transform);
         reward.txt_content_item = Add<Text>("RewardItemText", reward.rootItem.transform);
         reward.avatar = Add<Image>("RewardItemIcon", reward.rootItem.transform);
         menu.rewardManager = Fill(reward);
         var info = menu.inforManager = Fill(Popup("InfoPopup", ui).gameObject.AddComponent<InforManager>());
-        info.starManager = Stars("Stars", info.transform);
+        info.starManager = Stars("Stars", info.rootItem.transform);
+        // Each text under the root that InforManager shows or hides with it.
+        Under(info.rootNoItem, info.txt_content_NoItem);
+        Under(info.rootItem, info.avatar, info.txt_content_Item, info.txt_name, info.rootHat.transform, info.rootWeapons.transform);
+        Under(info.rootHat, info.txt_Energy, info.txt_EnergySteal_Hat, info.txt_CritChance_Hat, info.txt_Cooldown_Hat);
+        Under(info.rootWeapons, info.txt_Damage, info.txt_HitRange, info.txt_EnergySteal_Weapons, info.txt_CritChance_Weapons, info.txt_Cooldown_Weapon);
 
         var board = menu.leaderboardManager = Popup("LeaderboardPopup", ui).gameObject.AddComponent<LeaderboardManager>();
         board.rootAddItem = Obj("LeaderboardList", board.transform).GetComponent<RectTransform>();

@@ -60,6 +60,9 @@ public class InventoryManager : MonoBehaviour
 	public void show()
     {
 		WeaponInventoryOpen();
+		// What changed since the slots were built (a purchase, an equip, souls) shows on opening.
+		UpdateInforUser();
+		lstSItem.ForEach(i => { i.LoadItem(i.dataItem); i.CheckItemIsEquiped(); });
     }
 
 	public void AddItem(ItemDataGame item)

@@ -425,9 +425,9 @@ public class ItemEmpty : MonoBehaviour
         {
             if (InventoryManager.prevItem!=null)
             {
-                // The old slot must be rechecked first so that its button becomes Equip again
-                // before this slot becomes Equipped.
-                InventoryManager.prevItem.CheckItemIsEquiped(false);
+                // Every slot is rechecked first so that the old weapon's or hat's button becomes
+                // Equip again before this slot becomes Equipped.
+                ItemManager.instance.inventory.lstSItem.ForEach(i => i.CheckItemIsEquiped(false));
             }    
             CheckItemIsEquiped(false);
             InventoryManager.prevItem = this;

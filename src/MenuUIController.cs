@@ -427,6 +427,7 @@ public class MenuUIController : MonoBehaviour {
 					break;
 				case 1:
 					UtilsGame.SetRemoveAds (true);
+					empty.initInappEmpty ();
 					if (rewardManager != null) {
 						rewardManager.setDataRewardMess ("You have successfully purchased");
 						rewardManager.gameObject.SetActive (true);

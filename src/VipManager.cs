@@ -69,8 +69,10 @@ public class VipManager : MonoBehaviour
             MenuUIController.instance.AddWeaponToPlayerEquip(packager01_ID[1]);
             UserObject.diamondUser += 500;
             UtilsGame.SetDiamondUser();
+            MenuUIController.instance.UpdateDiamodText();
 
             UtilsGame.SetRemoveAds(true);
+            foreach (InappEmpty pack in FindObjectsOfType<InappEmpty>()) pack.initInappEmpty();
             UtilsGame.setVIPManager(UtilsGame.Inapp_key_vip);
             this.gameObject.GetComponent<PopupManager>().CloseDialog();
             MenuUIController.instance.rewardManager.setDataRewardMess("You have successfully tried");

@@ -65,6 +65,9 @@ public abstract class GameTest : IDisposable
     /// <summary>The first active component of that type, as the start's `call` takes it.</summary>
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+    /// <summary>The shop row that lists this item.</summary>
+    protected static ShopViewRow Row(string id) => UnityEngine.Object.FindObjectsOfType<ShopViewRow>().First(r => r._rowData != null && r._rowData.ID == id);
+
     /// <summary>The active object of that name.</summary>
     protected static GameObject Named(string name) =>
         UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);

@@ -63,38 +63,47 @@ public class HomeMenuTests : GameTest
     [Fact]
     public void Job12_Inventory()
     {
-        Wallet(0, 0, "axe0", "thor");
+        Wallet(900, 0, "axe0", "thor");
         PlayerPrefs.SetString("currentWeapon", "axe0");
         PlayerPrefs.SetString("currentHat", "thor");
         LoadHome();
         var inv = Find<InventoryManager>();
+        var u = inv.inforUser;
+        string[] Totals() => new[] { u.txt_Damage.text, u.txt_Energy.text, u.txt_HitRange.text, u.txt_EnergySteal.text, u.txt_CritChance.text };
+        Assert.Equal(new[] { "3", "465", "16", "3%", "4%" }, Totals());
+        // Bought in the shop, Kunai is equipped: the inventory shows it on opening.
+        Row("dagger2").WatchVideoAds();
+        Host.Run(0.2f);
+        Menu.dialog.DialogConfirm();
         Menu.showInventory(inv);
         Host.Run(0.6f);
-        Assert.Equal(new[] { "Hatchet", "Old Sword" }, Names(inv.WeaponContentsItem));
+        Assert.Equal(new[] { "3", "465", "13", "7%", "7%" }, Totals());
+        Assert.Equal(("EQUIP", true, "EQUIPED", false), (Slot("Hatchet").inventoryItemUI.EquipText.text, Slot("Hatchet").inventoryItemUI.EquipButton.interactable,
+            Slot("Kunai").inventoryItemUI.EquipText.text, Slot("Kunai").inventoryItemUI.EquipButton.interactable));
+        Assert.Equal(new[] { "Hatchet", "Kunai", "Old Sword" }, Names(inv.WeaponContentsItem));
         Assert.Equal(new[] { "Thunder Helm" }, Names(inv.HatContentsItem));
         Assert.True(inv.WeaponPanel.activeSelf && !inv.HatPanel.activeSelf);
         inv.HatInventoryOpen();
         Assert.True(inv.HatPanel.activeSelf && !inv.WeaponPanel.activeSelf);
         Assert.Equal("TabOn", inv.btn_hats.sprite.name);
-        var u = inv.inforUser;
-        Assert.Equal(new[] { "3", "465", "16", "3%", "4%" },
-            new[] { u.txt_Damage.text, u.txt_Energy.text, u.txt_HitRange.text, u.txt_EnergySteal.text, u.txt_CritChance.text });
     }
 
     [Fact]
     public void Job13_Equip()
     {
-        Wallet(0, 0, "axe0", "sword1h1");
+        Wallet(0, 0, "axe0", "sword1h1", "thor");
         PlayerPrefs.SetString("currentWeapon", "sword1h1");
         LoadHome();
         ItemEmpty sword = Slot("Old Sword"), axe = Slot("Hatchet");
         Assert.Equal("EQUIPED", sword.inventoryItemUI.EquipText.text);
+        Slot("Thunder Helm").ChangeItem();
         axe.ChangeItem();
         Host.Run(0.5f);
         Assert.Equal("axe0", PlayerPrefs.GetString("currentWeapon"));
         Assert.Equal(("EQUIPED", false), (axe.inventoryItemUI.EquipText.text, axe.inventoryItemUI.EquipButton.interactable));
         Assert.Equal(("EQUIP", true), (sword.inventoryItemUI.EquipText.text, sword.inventoryItemUI.EquipButton.interactable));
         Assert.Equal("Item Hatchet is equiped!", Menu.dialog.Message.text);
+        Assert.Equal(new[] { "Hatchet", "Thunder Helm" }, Find<InventoryManager>().lstSItem.Where(s => s.inventoryItemUI.EquipText.text == "EQUIPED").Select(s => s.name).OrderBy(n => n));
         Assert.True(Menu.dialog.OK.activeSelf);
         Assert.Equal("3", Find<InventoryManager>().inforUser.txt_Damage.text);
     }
@@ -102,14 +111,20 @@ public class HomeMenuTests : GameTest
     [Fact]
     public void Job14_Upgrade()
     {
-        Wallet(0, 10, "axe0");
+        Wallet(0, 0, "axe0");
         PlayerPrefs.SetString("currentWeapon", "axe0");
         LoadHome();
         var axe = Slot("Hatchet");
+        Assert.False(axe.inventoryItemUI.UpgradeButton.interactable);
+        // Souls bought in Home enable the button when the inventory opens.
+        Menu.BuyDiamodWithShop(Pack("SoulPack20"));
+        Menu.showInventory(Find<InventoryManager>());
+        Host.Run(0.6f);
+        Assert.True(axe.inventoryItemUI.UpgradeButton.interactable);
         axe.UpgradeItem();
         Host.Run(0.6f);
         var p = axe.dataItem.parameter;
-        Assert.Equal(7, Souls);
+        Assert.Equal(17, Souls);
         Assert.Equal(2, PlayerPrefs.GetInt("axe0_level"));
         Assert.Equal((2f, 7f, 4f, 5f), (p.Damage, p.AttackRange, p.EnergySteal_WeaponsPercent, p.CritChance_WeaponsPercent));
         Assert.Equal("7(<color=#ff00ffff>+1</color>)", axe.inventoryItemUI.txt_HitRange.text);
@@ -255,10 +270,16 @@ public class HomeMenuTests : GameTest
         Assert.Equal("COMBO VIP 01", vip.txt_name.text);
         Assert.StartsWith("- Iron Helm\n- Golden Claymore\n", vip.txt_content02.text);
         Assert.True(vip.btn_StartForFree.gameObject.activeSelf);
+        vip.showInformation(1);
+        Host.Run(0.5f);
+        Assert.Equal((true, false), (Menu.inforManager.txt_Energy.gameObject.activeInHierarchy, Menu.inforManager.txt_Damage.gameObject.activeInHierarchy));
         vip.StarForFree();
+        Host.Step();
+        Assert.InRange(Menu.rewardManager.txt_Content.transform.lossyScale.x, 0, 0.5f);
         Host.Run(0.5f);
         Assert.False(vip.gameObject.activeSelf);
         Assert.Equal("You have successfully tried", Reward);
+        Assert.Equal(("500", "Bought"), (Menu.txt_dimond.text, Pack("RemoveAdsPack").txt_usd.text));
         Assert.Equal(500, Diamonds);
         Assert.True(UtilsGame.isOwner("ironman") && UtilsGame.isOwner("sword2h0") && UtilsGame.GetRemovesAds());
         Assert.Equal(("ironman", "sword2h0"), (PlayerPrefs.GetString("currentHat"), PlayerPrefs.GetString("currentWeapon")));
@@ -305,7 +326,6 @@ public class HomeMenuTests : GameTest
         Menu.BuyDiamodWithShop(Pack("RemoveAdsPack"));
         Assert.True(UtilsGame.GetRemovesAds());
         Assert.Equal("You have successfully purchased", Reward);
-        Load(1);
         Assert.Equal(("Bought", "Bought"), (Pack("RemoveAdsPack").txt_usd.text, Pack("RemoveAdsPack").img_Buy.sprite.name));
     }
 

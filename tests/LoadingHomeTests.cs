@@ -10,7 +10,6 @@ public class LoadingHomeTests : GameTest
 {
     static MenuUIController Menu => MenuUIController.instance;
     static string Key(string name) => name + Application.identifier;
-    static ShopViewRow Row(string id) => UnityEngine.Object.FindObjectsOfType<ShopViewRow>().First(r => r._rowData != null && r._rowData.ID == id);
     static bool Owns(string id) => Find<ShopManager>().Inventory.lstSItem.Any(e => e.dataItem.ID == id);
 
     // Home on a first launch: the Loading scene's objects kept, no install recorded.
