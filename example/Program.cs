@@ -90,7 +90,7 @@ public static class Program
     }
 
     // Active components of that type in creation order, those kept across loads last and newest first, so that
-    // a button reaches its own scene's object (Home's GameMode, kept in its Awake, before one from an earlier visit).
+    // a button reaches its own scene's object before one kept from an earlier scene.
     static IEnumerable<Component> Active(Type type)
     {
         return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()

@@ -21,6 +21,7 @@ public class BonusEmpty : MonoBehaviour
     public StarManager starManagar;
     public int starItem = 1;
     public Sprite[] sprites;
+    private Sequence mySequence;
     
     /// <summary>
     /// The bonus kind decides how BonusManager hands out the reward: diamonds and souls go through
@@ -66,8 +67,11 @@ public class BonusEmpty : MonoBehaviour
             starManagar.ShowStar(starItem);
         }
         // Pulses between 90% and full scale, each half taking 0.5s, and loops forever (-1), so the
-        // sequence keeps running until killed.
-        Sequence mySequence = DOTween.Sequence();
+        // sequence keeps running until killed; the pulse of an earlier open is killed first.
+        if(mySequence!=null){
+            mySequence.Kill();
+        }
+        mySequence = DOTween.Sequence();
         mySequence.Append(transform.DOScale(.9f,0.5f));
         mySequence.Append(transform.DOScale(1f,0.5f));
         mySequence.SetLoops(-1);

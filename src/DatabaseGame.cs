@@ -5,7 +5,7 @@ using System.Linq;
 public class DatabaseGame : ScriptableObject
 {
     [Header("Mau cua vu khi")]
-    public Color[] ItemsColor = { Color.green, Color.blue, new Color(128, 0, 128), new Color(255, 127, 0), Color.red };
+    public Color[] ItemsColor = { Color.green, Color.blue, new Color(0.5f, 0f, 0.5f), new Color(1f, 0.5f, 0f), Color.red };
     public List<ItemDataGame> Games = new List<ItemDataGame>();
 
    
@@ -78,6 +78,7 @@ public class ItemDataGame
     public Sprite sprite;
     public Sprite sprite_shop;
     public ParameterItem parameter;
+    [System.NonSerialized] public ParameterItem baseParameter;//stats before the first upgrade
     public LocationWeapon locationWeapons;
     public LocationHats locationHats;
     public Vector2 startPos;//postion

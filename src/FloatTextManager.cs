@@ -57,7 +57,7 @@ public class FloatTextManager : MonoBehaviour
             item.gameObject.SetActive(true);
             item._currentText.text = text;
             item._currentText.color = color;
-            item._currentText.fontSize = 5;
+            item._currentText.fontSize = size;
             item.show();
         }
 

@@ -12,10 +12,11 @@ public class GameMode : MonoBehaviour
 
     /// <summary>
     /// Instance always ends up as the latest GameMode to wake, and that object persists across
-    /// scene loads, so the chosen mode reaches the gameplay scene.
+    /// scene loads, so the chosen mode reaches the gameplay scene; an earlier one is destroyed.
     /// </summary>
     void Awake()
     {
+        if (Instance != null && Instance != this) Destroy(Instance.gameObject);
         Instance = this;
         if (Instance != null)
         {

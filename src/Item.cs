@@ -171,9 +171,10 @@ public class Item : MonoBehaviour
     public void DeactivateItem()
     {
         // Skips an item that is already back in the pool, so a late Invoke does not return it
-        // twice.
+        // twice. A returned item leaves the live items.
         if (gameObject.activeInHierarchy)
         {
+            GameSystem.gs.SpawnSystem.lstItems.Remove(this);
             ItemPoolManager.instance.ReturnPoolItem(gameObject);
         }
     }
@@ -253,7 +254,8 @@ public class Item : MonoBehaviour
             ItemPoolManager.instance.ReturnPoolItem(item.gameObject);
         }
 
-        //Deactivate 
+        //Deactivate: a pooled item drops the pending return of its earlier use first.
+        CancelInvoke("DeactivateItem");
         Invoke("DeactivateItem", 3);
     }
 

@@ -157,7 +157,8 @@ public class ItemEmpty : MonoBehaviour
             
         }
         Sprite icon = null;
-        ParameterItem attributes = dataItem.parameter;
+        // The stats before any upgrade, each shown with its level's bonus beside it.
+        ParameterItem attributes = dataItem.baseParameter ?? dataItem.parameter;
 
         this.name = name = dataItem.NameEnglish;
 
@@ -311,21 +312,26 @@ public class ItemEmpty : MonoBehaviour
                 {
                     currentLevel += 1;
                     
+                    // The stats before the first upgrade are kept, and each upgrade raises them by
+                    // the new level's bonus, so it does not build on values already raised.
+                    ParameterItem p = dataItem.parameter;
+                    if (dataItem.baseParameter == null)
+                        dataItem.baseParameter = new ParameterItem { Damage = p.Damage, AttackRange = p.AttackRange, EnergySteal_WeaponsPercent = p.EnergySteal_WeaponsPercent, CritChance_WeaponsPercent = p.CritChance_WeaponsPercent,
+                            Energy = p.Energy, EnergySteal_HatPercent = p.EnergySteal_HatPercent, CritChance_HatPercent = p.CritChance_HatPercent, CooldownReducePercent = p.CooldownReducePercent };
+                    ParameterItem b = dataItem.baseParameter;
                     if (dataItem.isWeapons)
                     {
-                        // Each result is written back into parameter, so the next upgrade builds
-                        // on values that have already been raised.
-                        dataItem.parameter.Damage = GetDamageByLevel(dataItem.parameter.Damage, currentLevel);
-                        dataItem.parameter.AttackRange = GetRangeByLevel(dataItem.parameter.AttackRange,currentLevel);
-                        dataItem.parameter.EnergySteal_WeaponsPercent = GetStealPercentByLevel(dataItem.parameter.EnergySteal_WeaponsPercent,currentLevel, dataItem);
-                        dataItem.parameter.CritChance_WeaponsPercent = GetCritChanceByLevel(dataItem.parameter.CritChance_WeaponsPercent, currentLevel, dataItem);
+                        dataItem.parameter.Damage = GetDamageByLevel(b.Damage, currentLevel);
+                        dataItem.parameter.AttackRange = GetRangeByLevel(b.AttackRange,currentLevel);
+                        dataItem.parameter.EnergySteal_WeaponsPercent = GetStealPercentByLevel(b.EnergySteal_WeaponsPercent,currentLevel, dataItem);
+                        dataItem.parameter.CritChance_WeaponsPercent = GetCritChanceByLevel(b.CritChance_WeaponsPercent, currentLevel, dataItem);
                        
                     }
                     else
                     {
-                        dataItem.parameter.Energy = GetEnergyByLevel(dataItem.parameter.Energy,currentLevel);
-                        dataItem.parameter.EnergySteal_HatPercent =GetStealPercentByLevel(dataItem.parameter.EnergySteal_HatPercent, currentLevel, dataItem);
-                        dataItem.parameter.CritChance_HatPercent = GetCritChanceByLevel(dataItem.parameter.CritChance_HatPercent, currentLevel, dataItem);
+                        dataItem.parameter.Energy = GetEnergyByLevel(b.Energy,currentLevel);
+                        dataItem.parameter.EnergySteal_HatPercent =GetStealPercentByLevel(b.EnergySteal_HatPercent, currentLevel, dataItem);
+                        dataItem.parameter.CritChance_HatPercent = GetCritChanceByLevel(b.CritChance_HatPercent, currentLevel, dataItem);
 
                         
                     }    

@@ -320,6 +320,8 @@ public class ItemManager : MonoBehaviour
 
     public void EquipCurrentHat(bool save = false)
     {
+        // previousHat records the hat being equipped, as previousWeapon does for weapons.
+        previousHat = currentHat;
         if (currentHat != null)
         {
             string levelString = currentHat.ID + "_level";

@@ -114,10 +114,10 @@ public class ItemPoolManager : MonoBehaviour
 
     public void ReturnAllPool()
     {
-        // Only entries that are already inactive are reset. Active items are left as they are.
+        // Only entries still in play are returned. Items already back in the pool are left as they are.
         for (int i = 0; i < pools.Count; i++)
         {
-            if (!pools[i].gameObject.activeInHierarchy)
+            if (pools[i].gameObject.activeInHierarchy)
             {
                 ReturnPoolItem(pools[i].gameObject);
             }
@@ -128,7 +128,7 @@ public class ItemPoolManager : MonoBehaviour
     {
         for (int i = 0; i < itemUIPools.Count; i++)
         {
-            if (!itemUIPools[i].activeInHierarchy)
+            if (itemUIPools[i].activeInHierarchy)
             {
                 ReturnPoolItemUI(itemUIPools[i]);
             }
@@ -136,8 +136,8 @@ public class ItemPoolManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the type and Spine pose and parks the item off-screen. It does not deactivate it, so
-    /// GetPooledObject skips it while it stays active.
+    /// Clears the type and Spine pose, parks the item off-screen and deactivates it, so
+    /// GetPooledObject can hand it out again.
     /// </summary>
     public void ReturnPoolItem(GameObject item)
     {
@@ -146,6 +146,7 @@ public class ItemPoolManager : MonoBehaviour
         poolItem.spine.skeleton.SetToSetupPose();
         poolItem.spine.state.SetEmptyAnimation(0, 1);
         item.transform.position = poolVector;
+        item.SetActive(false);
     }
 
     public void ReturnPoolItemUI(GameObject go)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ItemPrice : ScriptableObject
 {
     [Header("Mau cua vu khi")]
-    public Color[] ItemsColor = { Color.green, Color.blue, new Color(128, 0, 128), new Color(255, 127, 0), Color.red };
+    public Color[] ItemsColor = { Color.green, Color.blue, new Color(0.5f, 0f, 0.5f), new Color(1f, 0.5f, 0f), Color.red };
     public List<ItemAttributes> attributes=new List<ItemAttributes>();
     
 }

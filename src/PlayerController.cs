@@ -103,18 +103,17 @@ public class PlayerController : MonoBehaviour
         uiController = UIController.instance;
         spine.state.Event += OnSpineEvent;
         // When an attack animation finishes, the track returns to the weapon's idle loop. Fist
-        // animations instead freeze for 0.25s, reopen both sides and allow hits again, then go
+        // attacks then freeze for 0.25s, reopen both sides and allow hits again, then go
         // idle.
         spine.AnimationState.Complete += a =>
         {
-            // This compares against GetAttackString(comboIndex), so it only matches when the
-            // finished animation's index equals comboIndex at completion time.
-            if (spine.AnimationName == GetAttackString(comboIndex))
+            // Any finished attack, a slash's or the special skill's random one, returns to idle.
+            if (spine.AnimationName.Contains("Attack"))
             {
                 spine.state.SetAnimation(0, GetIdleString(), true);
                 _itemManager.ToggleTrails(false);
             }
-            if (spine.AnimationName.Contains("Fist"))
+            if (a.Animation.Name.Contains("FistAttack"))
             {
                 spine.timeScale = 0;
                 pauseSpine = true;
@@ -281,7 +280,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            nextPos = RealPosition.position.x + side * _attackRange;
+            nextPos = RealPosition.position.x + side * GetAttackRange();
             SetWaitingTime(WaitingTime, WaitingTime);
         }
         // Keeps the dash within the playfield, from -13 to 13 world units.
@@ -305,10 +304,11 @@ public class PlayerController : MonoBehaviour
 
         spine.skeleton.ScaleX = side;
 
-        // Enemies already dying are skipped. Damage was rolled once in Initialize, so every target
-        // in this slash takes the same value.
+        // Enemies already dying are skipped. Damage is rolled once per slash, so every target in
+        // this slash takes the same value.
         if (gotEnemies.Count > 0)
         {
+            _currentDamage = GetDamage();
             gs.ShakeCamera();
             foreach (var e in gotEnemies)
             {
@@ -501,13 +501,12 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Critical hits double the damage, and the damage text is sized and coloured to match. A roll
-    /// from 0 to 99 that is at or below the chance counts as a crit, so a chance of 0 still crits
-    /// on a roll of 0.
+    /// from 0 to 99 that is below the chance counts as a crit, so a chance of 0 never crits.
     /// </summary>
     public float GetDamage()
     {
         var critChance = GetCrit() + _critBonus;
-        _isCritical = UnityEngine.Random.Range(0, 100) <= critChance;
+        _isCritical = UnityEngine.Random.Range(0, 100) < critChance;
 
         var weaponDamage = stats.damage;
 

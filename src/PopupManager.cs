@@ -28,10 +28,15 @@ public class PopupManager : MonoBehaviour
             transform.localScale = Vector3.zero;
             transform.DOScale(1, 0.3f);
         }
+        else if (typer == PopupManager.TYPER_DIALOG.MOVE_NO_BG)
+        {
+            transform.localScale = Vector3.one;
+        }
     }
 
     /// <summary>
-    /// MOVE_NO_BG has no opening animation and closes by scaling the root, like NO_BACKGROUND.
+    /// MOVE_NO_BG has no opening animation (an open only restores the root's scale) and closes by
+    /// scaling the root, like NO_BACKGROUND.
     /// </summary>
     public enum TYPER_DIALOG
     {

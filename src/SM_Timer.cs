@@ -13,7 +13,7 @@ public class SM_Timer : MonoBehaviour
 	private void OnEnable()
 	{
         if (coroutine != null) StopCoroutine(coroutine);
-        StartCoroutine(hinder());
+        coroutine = StartCoroutine(hinder());
     }
 
     /// <summary>

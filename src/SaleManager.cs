@@ -7,6 +7,7 @@ public class SaleManager : MonoBehaviour
     public CanvasGroup btn_next, btn_preview;
     public SaleEmpty[] pagerView;
     private int indexSelected=0;
+    private Sequence mySequenceA, mySequenceP;
     /// <summary>
     /// indexSelected survives disable, so reopening shows the page last viewed.
     /// </summary>
@@ -44,22 +45,28 @@ public class SaleManager : MonoBehaviour
             btn_next.gameObject.SetActive(false);
             btn_preview.gameObject.SetActive(true);
         }
-        // These looping sequences are created on every enable and nothing here kills them, so
-        // repeated opens stack more tweens on the same buttons.
-        Sequence mySequenceA = DOTween.Sequence();
+        // These looping sequences are created on every enable and killed on disable, so repeated
+        // opens do not stack tweens on the same buttons.
+        mySequenceA = DOTween.Sequence();
         mySequenceA.Append(btn_next.DOFade(0, 0.6f));
         mySequenceA.SetDelay(0.3f);
         mySequenceA.Append(btn_next.DOFade(1,0.6f));
         mySequenceA.SetDelay(0.5f);
         mySequenceA.SetLoops(-1);
         mySequenceA.Play();
-        Sequence mySequenceP = DOTween.Sequence();
+        mySequenceP = DOTween.Sequence();
         mySequenceP.Append(btn_preview.DOFade(0, 0.6f));
         mySequenceP.SetDelay(0.3f);
         mySequenceP.Append(btn_preview.DOFade(1, 0.6f));
         mySequenceP.SetDelay(0.5f);
         mySequenceP.SetLoops(-1);
         mySequenceP.Play();
+    }
+
+    private void OnDisable()
+    {
+        mySequenceA.Kill();
+        mySequenceP.Kill();
     }
 
     public void NextPager()

@@ -35,6 +35,7 @@ public class ShopViewRow : MonoBehaviour
         {
             this.gameObject.SetActive(true);
             _rowData = data;
+            this.ads = null;
             if (_rowData != null)
             {
                 componetUI.Icon.sprite = _rowData.sprite_shop;
@@ -46,9 +47,8 @@ public class ShopViewRow : MonoBehaviour
                 componetUI.ButtonBuy.GetComponent<Button>().interactable = true;                
                 if (_rowData.parameter.isFreeUnlockWithVideoAds)
                 {
-                    // The watch counter is read from PlayerPrefs only the first time; a recycled
-                    // row that keeps its counter shows the previous item's progress rather than
-                    // reloading it.
+                    // The watch counter is read from PlayerPrefs for each item shown, since a
+                    // recycled row has dropped the previous item's counter above.
                     if(this.ads == null)
                     {
                         this.ads = new WatchAds();

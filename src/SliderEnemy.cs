@@ -18,7 +18,7 @@ public class SliderEnemy : MonoBehaviour
     #region 
     public void Init()
     {
-        focusBackground.localScale = new Vector3(1, focusBackground.localScale.z, focusBackground.localScale.z);
+        focusBackground.localScale = new Vector3(1, focusBackground.localScale.y, focusBackground.localScale.z);
     }
 
     void setValue()

@@ -171,10 +171,9 @@ public class SpawnSystem : MonoBehaviour
                         randSide = -randSide;
                     }
 
-                    // This also holds at 0 kills, so the first batch already raises the level to
-                    // 2. It raises it again on every batch while the kill count stays on a
-                    // multiple of 20.
-                    if (_killedCount % 20 == 0)
+                    // The first batch already raises the level to 2, and each 20 kills raise it
+                    // by one more.
+                    if (_killedCount / 20 + 2 > endlessLevel)
                     {
                         endlessLevel++;
                         uiController.UpdateLevelText(endlessLevel);
@@ -223,13 +222,13 @@ public class SpawnSystem : MonoBehaviour
                         npcAttributes.killHits =  FibonaciHp(endlessLevel);
 
                         npcAttributes.bodyColor = Color.white;
+                        endlessType = 0;
 
                         // Every seventh enemy gets an armed variant with a random weapon family
                         // and a body colour for that family. Fists keep the white body.
                         if (Count % 7 == 0)
                         {
-                            // endlessType is a field and is not reset here, so once set to 1 it
-                            // stays 1 for every later enemy.
+                            // endlessType marks the armed variant; every other enemy is reset to 0 above.
                             endlessType = 1;
                             int random = Random.Range(0, 5);
                             switch (random)

@@ -57,6 +57,8 @@ public class SpinEmpty : MonoBehaviour
             light.enabled = false;
             yield return new WaitForSeconds(0.5f);
         }
+        // The blink has ended, so a later call starts it again.
+        coroutine = null;
         yield return 0;
     }
 }

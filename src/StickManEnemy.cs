@@ -306,7 +306,8 @@ public class StickManEnemy : MonoBehaviour
                     gs.player.enemiesInRange.Remove(this);
                 }
 
-                StopCoroutine(Attacking());
+                // Stops the pending attack and any delayed change back to Running.
+                StopAllCoroutines();
                 break;
             case State.Running:
                 Speed = _pausedSpeed;
@@ -468,7 +469,7 @@ public class StickManEnemy : MonoBehaviour
                         Item item =
                             gs.ItemPoolSystem.SpawnItem((Vector3)deadPosition, Item.ItemType.Equipment);
                         item.transform.position = gs.SpawnSystem.spawnPositions[randomSpawnPos].position;
-                        item.transform.rotation = new Quaternion(0, 0, 90, 0);
+                        item.transform.rotation = Quaternion.Euler(0, 0, 90);
                         item.rewardId = attr.BossRewardID;
                         // Item levels start at 1, so level 1 uses ItemsColor[0]. A level below 1
                         // would index out of range.

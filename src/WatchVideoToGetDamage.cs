@@ -73,6 +73,7 @@ public class WatchVideoToGetDamage : MonoBehaviour
 
     public void OnClick()
     {
+        Reset();
         gameObject.SetActive(false);
     }
 }

@@ -53,7 +53,13 @@ public class ComponentTests : GameTest
         Host.Run(0.2f);
         Assert.False(timer.gameObject.activeSelf);
         timer.gameObject.SetActive(true);
-        Host.Run(1.1f);
+        Host.Run(0.5f);
+        // Enabled again, the component waits its full time from then on.
+        timer.enabled = false;
+        timer.enabled = true;
+        Host.Run(0.6f);
+        Assert.True(timer.gameObject.activeSelf);
+        Host.Run(0.5f);
         Assert.False(timer.gameObject.activeSelf);
     }
 
@@ -114,6 +120,11 @@ public class ComponentTests : GameTest
         LoadHome();
         var video = Place<WatchVideoToGetDamage>(Menu, c => c.TimerFromStart = 2, typeof(Image));
         var image = video.GetComponent<Image>();
+        Host.Run(1f);
+        Assert.Equal(0.5f, image.fillAmount, 1);
+        // Closed by a click and shown again, it drains from full.
+        video.OnClick();
+        video.gameObject.SetActive(true);
         Host.Run(1f);
         Assert.Equal(0.5f, image.fillAmount, 1);
         Host.Run(1.1f);

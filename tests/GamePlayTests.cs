@@ -14,7 +14,7 @@ public class GamePlayTests : GameTest
     static TextComponent T => UIController.instance.TextComponent;
     static SliderComponent Bar => UIController.instance.SliderComponent;
     static List<LevelData> Levels => GameSystem.gs.SpawnSystem.levels;
-    static IEnumerable<Item> LiveItems => ItemPoolManager.instance.pools.Where(i => i.gameObject.activeSelf && i.Type != Item.ItemType.None);
+    static IEnumerable<Item> LiveItems => ItemPoolManager.instance.pools.Where(i => i.gameObject.activeSelf);
 
     // Home with the stored level, then Play as its buttons do: SetMode, then Loading.
     static void Play(bool endless, int level = 1)
@@ -52,6 +52,8 @@ public class GamePlayTests : GameTest
     [Fact]
     public void Job23_StoryLevel()
     {
+        PlayerPrefs.SetString("currentWeapon", "fist1");
+        UtilsGame.setOwner("fist1");
         Play(false, 2);
         Assert.True(Until(() => Spawn.Enemies.Count == 1, 2));
         float t0 = Time.time;
@@ -63,7 +65,9 @@ public class GamePlayTests : GameTest
         Assert.Equal("0/8", T._killedText.text);
         Assert.Matches(@"^(9\d|100) %$", T._energyText.text);
         Assert.False(T._timeText.gameObject.activeSelf);
-        Assert.True(Until(() => Enemy(0).state == StickManEnemy.State.Hitting, 8));
+        // Meanwhile the fist hero's idle loop plays on without freezing.
+        Assert.True(Until(() => P.spine.timeScale == 0 || Enemy(0).state == StickManEnemy.State.Hitting, 8));
+        Assert.Equal((1f, "FistIdle"), (P.spine.timeScale, P.spine.AnimationName));
         Assert.InRange(Enemy(0).transform.position.x - P.transform.position.x, 0.5f, 1f);
     }
 
@@ -72,11 +76,12 @@ public class GamePlayTests : GameTest
     {
         Play(false);
         Levels[0].listEnemy[0].killHits = 5;
+        P.Buff(Item.ItemType.BuffRange);
         Tap(-1);
         Host.Run(0.3f);
         Tap(-1);
         Host.Run(1.2f);
-        Assert.Equal(-P.GetAttackRange(), P.transform.position.x, 1);
+        Assert.Equal(-P.GetAttackRange(), P.transform.position.x, 3);
         Assert.True(Until(() => InReach(0), 8));
         float x = Enemy(0).transform.position.x, energy = Bar.Energy;
         Tap(1);
@@ -99,6 +104,13 @@ public class GamePlayTests : GameTest
         Assert.Equal("1/6", T._killedText.text);
         Assert.Equal("x" + Gs.combo.Count, Gs.combo.GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.Equal(10, P.powerManager.Power);
+        // A kill that lands while a block's delayed return to running is pending leaves the enemy dead.
+        var next = Spawn.Enemies.First(e => e.state != StickManEnemy.State.Die);
+        next.EnemyDodge(1, 1, 0.125f, false);
+        Host.Run(0.14f);
+        next.TakeDamage(100, Vector2.zero);
+        Host.Run(0.3f);
+        Assert.Equal(StickManEnemy.State.Die, next.state);
     }
 
     [Fact]
@@ -149,10 +161,13 @@ public class GamePlayTests : GameTest
         Assert.Contains(P.GetDamage(), new[] { 6f, 12f });
         // The next drop, made while the collected items' 3 s are still running, lies until collected.
         Assert.True(Fight(() => LiveItems.Any(i => i.Type == Item.ItemType.Diamond), 3));
+        Assert.Contains(P.fManager.GetComponentsInChildren<TMPro.TextMeshPro>(), t => t.text == "6" || t.text == "12");
         var diamond = LiveItems.Single(i => i.Type == Item.ItemType.Diamond);
         Assert.True(Until(() => diamond.Type != Item.ItemType.Diamond, 2.9f) == (GameStats.DiamondCollected == 20));
         Host.Run(1.5f);
         Assert.Empty(LiveItems);
+        Assert.Empty(Spawn.lstItems);
+        Assert.Equal(10, ItemPoolManager.instance.pools.Count);
         Host.Run(12f);
         Assert.False(Gs.buffDamage.gameObject.activeSelf);
         Assert.Contains(P.GetDamage(), new[] { 5f, 10f });
@@ -267,13 +282,21 @@ public class GamePlayTests : GameTest
     public void Rule_EndlessHitsFollowFibonacci()
     {
         Play(true);
-        Spawn.EndlessSpawnTime = 0.3f;
+        Spawn.GameSpeed = 0;
+        Spawn.EndlessSpawnTime = 0.31f;
+        Assert.True(Until(() => Spawn.Enemies.Count > 0, 2));
         var seen = new Dictionary<StickManEnemy, (int, float)>();
-        Until(() =>
+        // Batches without kills keep the level; each 20 kills raise it once.
+        for (int level = 2; level <= 6; level++)
         {
-            foreach (var e in Spawn.Enemies.Where(e => !seen.ContainsKey(e))) seen[e] = (int.Parse(T._levelText.text), e.EnemyHealthBar.maxValue);
-            return seen.Values.Any(v => v.Item1 == 6);
-        }, 5);
+            Until(() =>
+            {
+                foreach (var e in Spawn.Enemies.Where(e => !seen.ContainsKey(e))) seen[e] = (int.Parse(T._levelText.text), e.EnemyHealthBar.maxValue);
+                return false;
+            }, 0.7f);
+            Assert.Equal(level.ToString(), T._levelText.text);
+            for (int k = 0; k < 20; k++) Spawn.OnOneEnemyKilled();
+        }
         var fib = new Dictionary<int, float> { [2] = 1, [3] = 2, [4] = 3, [5] = 5, [6] = 8 };
         Assert.All(seen.Values.Where(v => v.Item2 > 0), v => Assert.Equal(fib[v.Item1], v.Item2));
         Assert.Equal(5, seen.Values.Select(v => v.Item1).Distinct().Count());
@@ -398,6 +421,12 @@ public class GamePlayTests : GameTest
         Assert.True(Enemy(0).transform.position.x > x);
         Assert.Equal(0, P.powerManager.Power);
         Assert.False(button.interactable);
+        // Whichever attack the skill plays, the hero returns to idle.
+        for (int i = 0; i < 3; i++)
+        {
+            P.AttackAnimationPlay();
+            Assert.True(Until(() => P.spine.AnimationName == "SwordIdle", 2));
+        }
         P.OnFullPowerActivate();
         Assert.Equal("chem", P.playerPower.AnimationName);
         Host.Run(P.playerPower.skeleton.Data.FindAnimation("chem").Duration + 0.1f);

@@ -127,12 +127,16 @@ public class HomeMenuTests : GameTest
         Assert.Equal(17, Souls);
         Assert.Equal(2, PlayerPrefs.GetInt("axe0_level"));
         Assert.Equal((2f, 7f, 4f, 5f), (p.Damage, p.AttackRange, p.EnergySteal_WeaponsPercent, p.CritChance_WeaponsPercent));
-        Assert.Equal("7(<color=#ff00ffff>+1</color>)", axe.inventoryItemUI.txt_HitRange.text);
+        Assert.Equal("6(<color=#ff00ffff>+1</color>)", axe.inventoryItemUI.txt_HitRange.text);
         Assert.Equal(new[] { "StarOn", "StarOn", "StarOff" }, axe.inventoryItemUI.starManager.starManager.Take(3).Select(s => s.sprite.name));
         Assert.Equal(Color.blue, ItemManager.instance.weaponSpriteRenderers[0].color);
         Assert.Equal(Color.blue, axe.inventoryItemUI.ItemIcon.color);
         Assert.Equal("17", Find<InventoryManager>().inforUser.txt_HitRange.text);
         Assert.Equal("Item Hatchet is successfully level up!", Menu.dialog.Message.text);
+        // A second upgrade raises the item's own stats by level 3's bonus, not the raised ones.
+        axe.UpgradeItem();
+        Assert.Equal((2f, 9f, 9f, 10f), (p.Damage, p.AttackRange, p.EnergySteal_WeaponsPercent, p.CritChance_WeaponsPercent));
+        Assert.Equal("6(<color=#ff00ffff>+3</color>)", axe.inventoryItemUI.txt_HitRange.text);
     }
 
     [Fact]

@@ -214,6 +214,14 @@ public class LoadingHomeTests : GameTest
             Host.Run(0.4f);
             Assert.False(popup.gameObject.activeSelf);
         }
+        // A popup closed by scaling its root shows at full scale when opened again.
+        var vip = Menu.vipManager.GetComponent<PopupManager>();
+        vip.typer = PopupManager.TYPER_DIALOG.MOVE_NO_BG;
+        Menu.showVipManger();
+        vip.CloseDialog();
+        Host.Run(0.4f);
+        Menu.showVipManger();
+        Assert.Equal((true, 1f), (vip.gameObject.activeSelf, vip.transform.localScale.x));
     }
 
     [Fact]
@@ -291,6 +299,9 @@ public class LoadingHomeTests : GameTest
         Assert.Equal(("2/2", 2f, "Owned"), (row.componetUI.ProgressText.text, row.componetUI.ProgressSlider.value, row.componetUI.ButtonBuyText.text));
         Assert.True(UtilsGame.isOwner("fist1"));
         Assert.True(Owns("fist1"));
+        // The scroller recycles the row for another item: it shows that item's own progress.
+        row.SetData(Row("axe1")._rowData);
+        Assert.Equal(("0/3", "WATCH"), (row.componetUI.ProgressText.text, row.componetUI.ButtonBuyText.text));
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stands in for DOTween's DOTween class, Ease, TweenCallback and the tween settings (DG.Tweening).
+// Stands in for DOTween's DOTween class, Ease, TweenCallback, the tween settings and Kill (DG.Tweening).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -64,5 +64,11 @@ namespace DG.Tweening
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         /// <summary>Tweens play from the frame they are made in, so this only hands the tween back.</summary>
         public static T Play<T>(this T t) where T : Tween => t;
+    }
+
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween where it is; its callbacks no longer run.</summary>
+        public static void Kill(this Tween t) => t.killed = true;
     }
 }

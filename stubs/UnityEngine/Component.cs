@@ -69,6 +69,14 @@ namespace UnityEngine
                 if (c.owner == this && c.routine == routine) c.done = true;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in Host.coroutines)
+                if (c.owner == this) c.done = true;
+        }
+
         public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time);
+
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method.Name == methodName);
     }
 }
