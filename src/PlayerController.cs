@@ -228,8 +228,6 @@ public class PlayerController : MonoBehaviour
 
     float nextPos;
 
-    private float _attackRange;
-
     private float _rangeBonus;
 
     private float _critBonus;
@@ -336,7 +334,8 @@ public class PlayerController : MonoBehaviour
     }
     /// <summary>
     /// Also run on reset. It caches the default _returnSpeed, builds the base stats from the
-    /// default fist and hat, loads the saved weapon and hat, and recomputes range and damage.
+    /// default fist and hat, and loads the saved weapon and hat. Range and damage are read at each
+    /// slash.
     /// </summary>
     private void Initialize()
     {
@@ -368,8 +367,6 @@ public class PlayerController : MonoBehaviour
         UpdatePlayerStat();
 
         local = _currentWeapon.locationWeapons;
-        _attackRange = GetAttackRange();
-        _currentDamage = GetDamage();
 
         OnIdle();
         if (uiController != null)
