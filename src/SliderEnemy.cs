@@ -1,9 +1,6 @@
-#region 
 using UnityEngine;
-#endregion
 public class SliderEnemy : MonoBehaviour 
 {
-	#region 
 
 
     public float maxValue { get; set; }
@@ -13,9 +10,7 @@ public class SliderEnemy : MonoBehaviour
 	private float maxValueScale = 0.98f;
 
     public Transform focusBackground;
-    #endregion
 
-    #region 
     public void Init()
     {
         focusBackground.localScale = new Vector3(1, focusBackground.localScale.y, focusBackground.localScale.z);
@@ -39,19 +34,17 @@ public class SliderEnemy : MonoBehaviour
         if (scale < 0)
             scale = 0;
         else if (scale > maxValueScale)
-            scale = 0.98f;
+            scale = maxValueScale;
 
         // With maxValue 0, the division is 0/0, giving NaN. NaN fails both comparisons above, so
         // it is caught here and drawn as full.
         if (float.IsNaN(scale))
-            scale = 0.98f;
+            scale = maxValueScale;
             
         focusBackground.localScale = new Vector3(scale, focusBackground.localScale.y, focusBackground.localScale.z);
     }
 
-    #endregion
 
-    #region
     public void TakeDamage(float damage)
     {
        value -= damage;
@@ -62,12 +55,11 @@ public class SliderEnemy : MonoBehaviour
        setValue();
     }
 
-    public void RegisterNPC(float restu)
+    public void RegisterNPC(float health)
     {
         // Starts the enemy at full health with the given amount.
-        value = maxValue = restu;
+        value = maxValue = health;
         setValue();
     }
 
-    #endregion
 }
