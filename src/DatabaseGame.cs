@@ -14,53 +14,44 @@ public class DatabaseGame : ScriptableObject
     public ItemDataGame FindDataWithID(string id)
     {
         // Returns null when the ID is unknown. Duplicate IDs give the first match.
-        ItemDataGame game = Games.Where(x => x.ID == id).FirstOrDefault();
-        return game;
+        return Games.Where(x => x.ID == id).FirstOrDefault();
     }
     public List<ItemDataGame> GetListFreeWeapons()
     {
-        List<ItemDataGame> game = Games.Where(x =>x.isWeapons&& x.parameter.isFreeUnlockWithVideoAds==true).ToList();
-        return game;
+        return Games.Where(x =>x.isWeapons&& x.parameter.isFreeUnlockWithVideoAds==true).ToList();
     }
     public List<ItemDataGame> GetListBuyWeapons()
     {
         // Only shop weapons are sorted by Price. Bought hats keep the list order.
-        List<ItemDataGame> game = Games.Where(x => x.isWeapons && x.parameter.isFreeUnlockWithVideoAds == false&&x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).OrderBy(x=>x.Price).ToList();
-        return game;
+        return Games.Where(x => x.isWeapons && x.parameter.isFreeUnlockWithVideoAds == false&&x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).OrderBy(x=>x.Price).ToList();
     }
     public List<ItemDataGame> GetListFreeHat()
     {
-        List<ItemDataGame> game = Games.Where(x =>x.isWeapons==false && x.parameter.isFreeUnlockWithVideoAds == true).ToList();
-        return game;
+        return Games.Where(x =>x.isWeapons==false && x.parameter.isFreeUnlockWithVideoAds == true).ToList();
     }
     public List<ItemDataGame> GetListBuyHat()
     {
-        List<ItemDataGame> game = Games.Where(x =>x.isWeapons==false&&x.parameter.isFreeUnlockWithVideoAds==false && x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).ToList();
-        return game;
+        return Games.Where(x =>x.isWeapons==false&&x.parameter.isFreeUnlockWithVideoAds==false && x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).ToList();
     }
     public List<ItemDataGame> GetListItem(bool isWeap)
     {
         // Both free-with-video and bought items are included here, and the reward-only sources are
         // filtered out.
-        List<ItemDataGame> game = Games.Where(x => x.isWeapons == isWeap && x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).ToList();
-        return game;
+        return Games.Where(x => x.isWeapons == isWeap && x.parameter.isPackagerSet == false && x.parameter.isSpin == false && x.parameter.isDaily == false && x.parameter.isVip == false).ToList();
     }
     //item data method
     public ItemDataGame FindDataHat(string id)
     {
-        ItemDataGame game = Games.Where(x => x.isWeapons == false && x.ID == id).FirstOrDefault();
-        return game;
+        return Games.Where(x => x.isWeapons == false && x.ID == id).FirstOrDefault();
     }
     public ItemDataGame FindDataWeapons(string id)
     {
-        ItemDataGame game = Games.Where(x => x.isWeapons  && x.ID == id).FirstOrDefault();
-        return game;
+        return Games.Where(x => x.isWeapons  && x.ID == id).FirstOrDefault();
     }
     //item data method
     public List<ItemDataGame> FindDataOwner()
     {
-        List<ItemDataGame> game = Games.Where(x => UtilsGame.isOwner(x.ID)).ToList();
-        return game;
+        return Games.Where(x => UtilsGame.isOwner(x.ID)).ToList();
     }
 }
 [System.Serializable]

@@ -21,12 +21,12 @@ public class EnemyPool : MonoBehaviour
     {
         for (int i = 0; i < _poolSize; i++)
         {
-            StickManEnemy obj = GameObject.Instantiate(EnemyPrefab) as StickManEnemy;
-            obj.transform.position = _poolVector;
-            obj.transform.rotation = Quaternion.identity;
-            obj.transform.parent = transform;
-            obj.gameObject.SetActive(false);
-            pools.Add(obj);
+            StickManEnemy enemy = GameObject.Instantiate(EnemyPrefab);
+            enemy.transform.position = _poolVector;
+            enemy.transform.rotation = Quaternion.identity;
+            enemy.transform.parent = transform;
+            enemy.gameObject.SetActive(false);
+            pools.Add(enemy);
         }
     }
 
@@ -48,13 +48,13 @@ public class EnemyPool : MonoBehaviour
 
     public StickManEnemy OutofPool()
     {
-        StickManEnemy obj = GameObject.Instantiate(EnemyPrefab) as StickManEnemy;
-        obj.transform.position = _poolVector;
-        obj.transform.rotation = Quaternion.identity;
-        obj.transform.parent = transform;
-        obj.gameObject.SetActive(false);
-        pools.Add(obj);
-        return obj;
+        StickManEnemy enemy = GameObject.Instantiate(EnemyPrefab);
+        enemy.transform.position = _poolVector;
+        enemy.transform.rotation = Quaternion.identity;
+        enemy.transform.parent = transform;
+        enemy.gameObject.SetActive(false);
+        pools.Add(enemy);
+        return enemy;
     }
 
     /// <summary>
@@ -62,19 +62,19 @@ public class EnemyPool : MonoBehaviour
     /// </summary>
     public StickManEnemy SpawnEnemy(Vector3 position)
     {
-        StickManEnemy go = GetPooledObject();
-        go.transform.position = position;
-        go.transform.rotation = Quaternion.identity;
-        go.transform.parent = transform;
-        return go;
+        StickManEnemy enemy = GetPooledObject();
+        enemy.transform.position = position;
+        enemy.transform.rotation = Quaternion.identity;
+        enemy.transform.parent = transform;
+        return enemy;
     }
 
-    public void ReturnPool(StickManEnemy go)
+    public void ReturnPool(StickManEnemy enemy)
     {
-        go.transform.position = _poolVector;
-        go.transform.rotation = Quaternion.identity;
-        go.transform.parent = transform;
-        go.gameObject.SetActive(false);
+        enemy.transform.position = _poolVector;
+        enemy.transform.rotation = Quaternion.identity;
+        enemy.transform.parent = transform;
+        enemy.gameObject.SetActive(false);
     }
 
     public void ReturnAllToPool()

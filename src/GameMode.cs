@@ -362,10 +362,9 @@ public class GameSystem : MonoBehaviour
     public string ConvertedTime(float time)
     {
         // Minutes and seconds, e.g. 125.7 gives "02:05". More than 99 minutes prints three digits.
-        float num = (int)(time / 60);
-        float num2 = time - 60 * num;
-        string text = ((int)num).ToString("00") + ":" + ((int)num2).ToString("00");
-        return text;
+        float minutes = (int)(time / 60);
+        float seconds = time - 60 * minutes;
+        return ((int)minutes).ToString("00") + ":" + ((int)seconds).ToString("00");
     }
 
 

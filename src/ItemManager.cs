@@ -116,8 +116,8 @@ public class ItemManager : MonoBehaviour
             // Levels are 1-based and index ItemsColor from zero, so level 3 reads ItemsColor[2]
             // and _lighting[2]. A level of 0, or one above the table length, throws.
             Color colorCurr = ConnectedDatabase.InsConnect.databaseGame.ItemsColor[currentWeaponLevel - 1];
-            var ll = PlayerController.instance._lighting[currentWeaponLevel - 1];
-            PlayerController.instance.playerLighting.state.SetAnimation(0,ll,true);
+            var lightingAnimation = PlayerController.instance._lighting[currentWeaponLevel - 1];
+            PlayerController.instance.playerLighting.state.SetAnimation(0,lightingAnimation,true);
             // Branch order matters: twoHanded wins even if dualWield is also set. Fists are told
             // apart from dual blades only within the dualWield case.
             if (currentWeapon.locationWeapons.twoHanded == true)
@@ -382,8 +382,8 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public Vector2 GetImpactVector(int comboNo)
     {
-        return new Vector2((float)currentWeapon.locationWeapons.hitVectors[comboNo].x,
-            (float)currentWeapon.locationWeapons.hitVectors[comboNo].y);
+        return new Vector2(currentWeapon.locationWeapons.hitVectors[comboNo].x,
+            currentWeapon.locationWeapons.hitVectors[comboNo].y);
     }
 
     /// <summary>

@@ -188,7 +188,6 @@ public class SpawnSystem : MonoBehaviour
                         int gap = 17 + (i * 2);
                         Vector3 spawnPosition = new Vector3(gap * randSide,
                             gs.player.transform.position.y, 0);
-                        Quaternion spawnRotation = Quaternion.identity;
 
                         StickManEnemy enemy = gs.EnemyPoolSystem.SpawnEnemy(spawnPosition);
 
@@ -230,8 +229,8 @@ public class SpawnSystem : MonoBehaviour
                         {
                             // endlessType marks the armed variant; every other enemy is reset to 0 above.
                             endlessType = 1;
-                            int random = Random.Range(0, 5);
-                            switch (random)
+                            int weaponFamily = Random.Range(0, 5);
+                            switch (weaponFamily)
                             {
                                 case 0:
                                     int prefabWeaponSelected = Random.Range(0, 5);
@@ -451,7 +450,6 @@ public class SpawnSystem : MonoBehaviour
 
                     Vector3 spawnPosition = new Vector3(npcAttributes.gap * npcAttributes.side,
                         gs.player.transform.position.y, 0);
-                    Quaternion spawnRotation = Quaternion.identity;
 
                     StickManEnemy enemy = gs.EnemyPoolSystem.SpawnEnemy(spawnPosition);
 
@@ -499,7 +497,6 @@ public class SpawnSystem : MonoBehaviour
 
         Vector3 spawnPosition = new Vector3(npcAttributes.gap * npcAttributes.side,
             gs.player.transform.position.y, 0);
-        Quaternion spawnRotation = Quaternion.identity;
 
         StickManEnemy boss = gs.EnemyPoolSystem.SpawnEnemy(spawnPosition);
         boss.transform.localScale *= 1.5f;
