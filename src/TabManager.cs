@@ -39,20 +39,20 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
        
         if(typetab == TYPE_TAB.WEAPON)
         {
-            var bbb = ConnectedDatabase.InsConnect.databaseGame.GetListBuyWeapons();
-            _listBuy = SortDatatoPage(bbb);
+            var buyItems = ConnectedDatabase.InsConnect.databaseGame.GetListBuyWeapons();
+            _listBuy = SortDatatoPage(buyItems);
 
-            var ccc = ConnectedDatabase.InsConnect.databaseGame.GetListFreeWeapons();
-            Debug.Log("COUNT: " + ccc.Count);
-            _listFree = SortDatatoPage(ccc);
+            var freeItems = ConnectedDatabase.InsConnect.databaseGame.GetListFreeWeapons();
+            Debug.Log("COUNT: " + freeItems.Count);
+            _listFree = SortDatatoPage(freeItems);
         }
         else
         {
-            var bbb = ConnectedDatabase.InsConnect.databaseGame.GetListBuyHat();
-            _listBuy = SortDatatoPage(bbb);
+            var buyItems = ConnectedDatabase.InsConnect.databaseGame.GetListBuyHat();
+            _listBuy = SortDatatoPage(buyItems);
 
-            var ccc = ConnectedDatabase.InsConnect.databaseGame.GetListFreeHat();
-            _listFree = SortDatatoPage(ccc);
+            var freeItems = ConnectedDatabase.InsConnect.databaseGame.GetListFreeHat();
+            _listFree = SortDatatoPage(freeItems);
         }
       
         show();
@@ -70,9 +70,9 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
             title = "UNLOCK ITEM WITH WATCH VIDEO ADS",
             data = null
         });
-        foreach (var ccc in _listFree)
+        foreach (var freeRow in _listFree)
         {
-            _data.Add(ccc);
+            _data.Add(freeRow);
         }
         _data.Add(new ShopData()
         {
@@ -80,9 +80,9 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
             title = "UNLOCK ITEM WITH DIAMOND",
             data = null
         });
-        foreach (var bbb in _listBuy)
+        foreach (var buyRow in _listBuy)
         {
-            _data.Add(bbb);
+            _data.Add(buyRow);
         }
         scroller.ReloadData();
     }
@@ -130,7 +130,7 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
         {
             cellView = scroller.GetCellView(rowCellViewPrefab) as ShopCellView;
             cellView.name = "Cell " + dataIndex;            
-            (cellView as ShopCellView).SetDataRow(_data[dataIndex]); ;
+            cellView.SetDataRow(_data[dataIndex]);
         }
         return cellView;
     }
@@ -145,10 +145,10 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
 
         // Ceiling division: 7 items give 7/3+1 = 3 rows, 6 items give 2 rows, and an empty list
         // gives 0 rows.
-        int countCells = (int)(_list.Count / numberOfCellsPerRow) + 1;
-        // Uses a literal 3 rather than numberOfCellsPerRow, and the three fills below are also
-        // hard-coded, so changing the per-row count alone breaks the layout.
-        if (_list.Count % 3 == 0)
+        int countCells = _list.Count / numberOfCellsPerRow + 1;
+        // The three fills below are hard-coded, so changing the per-row count alone breaks the
+        // layout.
+        if (_list.Count % numberOfCellsPerRow == 0)
         {
             countCells = _list.Count / numberOfCellsPerRow;
         }
@@ -156,40 +156,40 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
         int Index = 0;
         for(int i = 0; i < countCells; i++)
         {
-            ShopData _data = new ShopData();
-            _data.isHeader = false;
-            _data.title = null;
+            ShopData row = new ShopData();
+            row.isHeader = false;
+            row.title = null;
 
-            _data.data = new List<ItemDataGame>();
+            row.data = new List<ItemDataGame>();
 
             if(Index < _list.Count)
             {
-                _data.data.Add(_list[Index]);
+                row.data.Add(_list[Index]);
                 Index++;
             }
             else
             {
-                _data.data.Add(null);
+                row.data.Add(null);
             }
             if(Index < _list.Count)
             {
-                _data.data.Add(_list[Index]);
+                row.data.Add(_list[Index]);
                 Index++;
             }
             else
             {
-                _data.data.Add(null);
+                row.data.Add(null);
             }
             if (Index < _list.Count)
             {
-                _data.data.Add(_list[Index]);
+                row.data.Add(_list[Index]);
                 Index++;
             }
             else
             {
-                _data.data.Add(null);
+                row.data.Add(null);
             }
-            listSortdata.Add(_data);
+            listSortdata.Add(row);
         }
 
         return listSortdata;
