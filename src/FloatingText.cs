@@ -14,9 +14,9 @@ public class FloatingText : MonoBehaviour
     public void show()
     {
         isShow = true;
-        Color tmpColorAL = _currentText.color;
-        tmpColorAL.a = 1;
-        _currentText.color = tmpColorAL;
+        Color color = _currentText.color;
+        color.a = 1;
+        _currentText.color = color;
         float _posY = _currentTransform.localPosition.y;
         _currentTransform.DOLocalMoveY(_posY + 2.5f, floatingSpeed).SetEase(Ease.OutSine).OnComplete(() =>
         {
@@ -36,9 +36,9 @@ public class FloatingText : MonoBehaviour
 
     void FadeOut()
     {
-        Color tmpColorAL = _currentText.color;
-        tmpColorAL.a -= (fadeSpeed * Time.deltaTime);
-        tmpColorAL.a = Mathf.Clamp(tmpColorAL.a, 0F, 1F);
-        _currentText.color = tmpColorAL;
+        Color color = _currentText.color;
+        color.a -= (fadeSpeed * Time.deltaTime);
+        color.a = Mathf.Clamp(color.a, 0F, 1F);
+        _currentText.color = color;
     }
 }

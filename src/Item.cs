@@ -212,45 +212,45 @@ public class Item : MonoBehaviour
                 spine.state.SetAnimation(0, "Soul", true);
                 // The collider stays off during the one-second hop, so the item can't be picked up
                 // mid-air. Landing turns it back on and sets isMove.
-                Collider2D cd1 = GetComponent<BoxCollider2D>();
-                cd1.enabled = false;
+                Collider2D soulCollider = GetComponent<BoxCollider2D>();
+                soulCollider.enabled = false;
 
                 // Hops 1 unit further from the player, with height 2 and one bounce.
                 if (transform.position.x > PlayerController.instance.transform.position.x)
                 {
-                    transform.DOLocalJump(new Vector2(transform.position.x + 1f, transform.position.y), 2, 1, 1).OnComplete(() => { cd1.enabled = true; isMove = true; });
+                    transform.DOLocalJump(new Vector2(transform.position.x + 1f, transform.position.y), 2, 1, 1).OnComplete(() => { soulCollider.enabled = true; isMove = true; });
                 }
                 else
                 {
-                    transform.DOLocalJump(new Vector2(transform.position.x - 1f, transform.position.y), 2, 1, 1).OnComplete(() => { cd1.enabled = true; isMove = true; });
+                    transform.DOLocalJump(new Vector2(transform.position.x - 1f, transform.position.y), 2, 1, 1).OnComplete(() => { soulCollider.enabled = true; isMove = true; });
                 }
                 break;
             case ItemType.Diamond:
                 spine.state.SetAnimation(0, "Diamond", true);
-                Collider2D cd2 = GetComponent<BoxCollider2D>();
-                cd2.enabled = false;
+                Collider2D diamondCollider = GetComponent<BoxCollider2D>();
+                diamondCollider.enabled = false;
 
                 if (transform.position.x > PlayerController.instance.transform.position.x)
                 {
-                    transform.DOLocalJump(new Vector2(transform.position.x + 1f, transform.position.y), 2, 1, 1).OnComplete(() => { cd2.enabled = true; isMove = true; });
+                    transform.DOLocalJump(new Vector2(transform.position.x + 1f, transform.position.y), 2, 1, 1).OnComplete(() => { diamondCollider.enabled = true; isMove = true; });
                 }
                 else
                 {
-                    transform.DOLocalJump(new Vector2(transform.position.x - 1f, transform.position.y), 2, 1, 1).OnComplete(() => { cd2.enabled = true; isMove = true; });
+                    transform.DOLocalJump(new Vector2(transform.position.x - 1f, transform.position.y), 2, 1, 1).OnComplete(() => { diamondCollider.enabled = true; isMove = true; });
                 }
                 break;
         }
 
         //Add to Queue
-        GameSystem g = GameSystem.gs;
+        GameSystem gameSystem = GameSystem.gs;
         // Live items are kept oldest first. Reaching spawnPositions.Count returns the oldest, e.g.
         // with 5 positions the fifth item pushes out the first and leaves 4.
-        g.SpawnSystem.lstItems.AddLast(this);
+        gameSystem.SpawnSystem.lstItems.AddLast(this);
 
-        if (g.SpawnSystem.lstItems.Count == g.SpawnSystem.spawnPositions.Count)
+        if (gameSystem.SpawnSystem.lstItems.Count == gameSystem.SpawnSystem.spawnPositions.Count)
         {
-            Item item = g.SpawnSystem.lstItems.First.Value;
-            g.SpawnSystem.lstItems.RemoveFirst();
+            Item item = gameSystem.SpawnSystem.lstItems.First.Value;
+            gameSystem.SpawnSystem.lstItems.RemoveFirst();
             ItemPoolManager.instance.ReturnPoolItem(item.gameObject);
         }
 

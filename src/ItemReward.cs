@@ -9,8 +9,8 @@ public class ItemReward : MonoBehaviour
     public enum RewardType { None,Soul,Diamond,Shield,Range,BuffHealth,BuffDamage,BuffCritical,BossReward }
     public RewardType _rewardType = RewardType.Soul;
     MenuUIController ui = MenuUIController.instance;
-    private const string Message = "Buff Deactivated";
-    private const string Message1 = "Buff Activated";
+    private const string DeactivatedMessage = "Buff Deactivated";
+    private const string ActivatedMessage = "Buff Activated";
     bool _isReceivedReward = false;
     //Diamond,Soul,Shield,Energy(Range),Damage,Crit,Energy steal  
     string[] _animationNames = new string[] { "Diamond", "Soul", "Shield", "Energy","Damage","Crit", "Energysteal","Range"};

@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour
     private ItemManager _itemManager;
     private GameSystem gs;
     private UIController uiController;
-    private LocationWeapon local;
+    private LocationWeapon weaponLocation;
     private bool _canGetHit = true;
     private float _waitingTimeMoveLeft;
     private float _waitingTimeMoveRight;
@@ -105,7 +105,7 @@ public class PlayerController : MonoBehaviour
         // When an attack animation finishes, the track returns to the weapon's idle loop. Fist
         // attacks then freeze for 0.25s, reopen both sides and allow hits again, then go
         // idle.
-        spine.AnimationState.Complete += a =>
+        spine.AnimationState.Complete += entry =>
         {
             // Any finished attack, a slash's or the special skill's random one, returns to idle.
             if (spine.AnimationName.Contains("Attack"))
@@ -113,7 +113,7 @@ public class PlayerController : MonoBehaviour
                 spine.state.SetAnimation(0, GetIdleString(), true);
                 _itemManager.ToggleTrails(false);
             }
-            if (a.Animation.Name.Contains("FistAttack"))
+            if (entry.Animation.Name.Contains("FistAttack"))
             {
                 spine.timeScale = 0;
                 pauseSpine = true;
@@ -143,11 +143,11 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void SetWaitingTime(float timeLeft = 0, float timeRight = 0)
     {
-        float MinusTime = ItemManager.instance.currentWeapon.parameter.CooldownReducePercent;
+        float cooldownReducePercent = ItemManager.instance.currentWeapon.parameter.CooldownReducePercent;
         if (timeLeft > 0 && _waitingTimeMoveLeft <= 0f)
-            _waitingTimeMoveLeft = timeLeft - MinusTime * timeLeft / 100;
+            _waitingTimeMoveLeft = timeLeft - cooldownReducePercent * timeLeft / 100;
         if (timeRight > 0 && _waitingTimeMoveRight <= 0f)
-            _waitingTimeMoveRight = timeRight - MinusTime * timeRight / 100;
+            _waitingTimeMoveRight = timeRight - cooldownReducePercent * timeRight / 100;
     }
 
     void Update()
@@ -324,8 +324,8 @@ public class PlayerController : MonoBehaviour
             {
                 // After landing, any enemy within 0.8 units is pushed back. If any were found, the
                 // cooldowns are left unarmed.
-                var g = GetEnemiesJumpBack(side);
-                if (g.Count > 0)
+                var pushedBack = GetEnemiesJumpBack(side);
+                if (pushedBack.Count > 0)
                     SetWaitingTime(0, 0);
                 _itemManager.ToggleTrails(false);
             });
@@ -344,16 +344,16 @@ public class PlayerController : MonoBehaviour
 
         GameStats.Initialize();
 
-        var temp1 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("fist0");
-        var temp2 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("hat0");
+        var baseWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("fist0");
+        var baseHat = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("hat0");
         
         baseStat = new PlayerStats();
-        baseStat.attackRange = temp1.parameter.AttackRange + temp2.parameter.AttackRange;
-        baseStat.damage = temp1.parameter.Damage + temp2.parameter.Damage;
-        baseStat.critical = temp1.parameter.CritChance_WeaponsPercent + temp2.parameter.CritChance_HatPercent;
-        baseStat.energy = temp1.parameter.Energy + temp2.parameter.Energy;
-        baseStat.energySteal = temp1.parameter.EnergySteal_WeaponsPercent +
-                               temp2.parameter.EnergySteal_HatPercent;
+        baseStat.attackRange = baseWeapon.parameter.AttackRange + baseHat.parameter.AttackRange;
+        baseStat.damage = baseWeapon.parameter.Damage + baseHat.parameter.Damage;
+        baseStat.critical = baseWeapon.parameter.CritChance_WeaponsPercent + baseHat.parameter.CritChance_HatPercent;
+        baseStat.energy = baseWeapon.parameter.Energy + baseHat.parameter.Energy;
+        baseStat.energySteal = baseWeapon.parameter.EnergySteal_WeaponsPercent +
+                               baseHat.parameter.EnergySteal_HatPercent;
 
 
         var weaponID = PlayerPrefs.GetString("currentWeapon", "sword1h1");
@@ -366,7 +366,7 @@ public class PlayerController : MonoBehaviour
 
         UpdatePlayerStat();
 
-        local = _currentWeapon.locationWeapons;
+        weaponLocation = _currentWeapon.locationWeapons;
 
         OnIdle();
         if (uiController != null)
@@ -522,9 +522,9 @@ public class PlayerController : MonoBehaviour
         return weaponDamage * 2;
     }
 
-    public void MoveChange(bool val = false)
+    public void MoveChange(bool canMove = false)
     {
-        _canmoveLeft = _canmoveRight = val;
+        _canmoveLeft = _canmoveRight = canMove;
     }
 
     int GetMovePress()
@@ -571,7 +571,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     List<StickManEnemy> GetNearestEnemies(int side)
     {
-        var temp = new List<StickManEnemy>();
+        var nearest = new List<StickManEnemy>();
 
         for (var i = 0; i < gs.EnemyPoolSystem.pools.Count; i++)
         {
@@ -585,8 +585,8 @@ public class PlayerController : MonoBehaviour
             {
                 if (enemy.Side == -1 && side == -1 && enemy.state != StickManEnemy.State.Die)
                 {
-                    if (!temp.Contains(enemy))
-                        temp.Add(enemy);
+                    if (!nearest.Contains(enemy))
+                        nearest.Add(enemy);
                     continue;
                 }
             }
@@ -594,19 +594,19 @@ public class PlayerController : MonoBehaviour
             {
                 if (enemy.Side == 1 && side == 1 && enemy.state != StickManEnemy.State.Die)
                 {
-                    if (!temp.Contains(enemy))
-                        temp.Add(enemy);
+                    if (!nearest.Contains(enemy))
+                        nearest.Add(enemy);
                     continue;
                 }
             }
             continue;
         }
-        return temp;
+        return nearest;
     }
 
     List<StickManEnemy> GetEnemiesJumpBack(int side)
     {
-        var temp = new List<StickManEnemy>();
+        var pushedBack = new List<StickManEnemy>();
 
         for (var i = 0; i < gs.EnemyPoolSystem.pools.Count; i++)
         {
@@ -617,10 +617,10 @@ public class PlayerController : MonoBehaviour
             if (Mathf.Abs(RealPosition.position.x - enemy.transform.position.x) < 0.8f)
             {
                 enemy.EnemyDodge(side, 2, 0.125f, true);
-                temp.Add(enemy);
+                pushedBack.Add(enemy);
             }
         }
-        return temp;
+        return pushedBack;
     }
 
     public void ActivateSpecialSkill()
@@ -777,21 +777,21 @@ public class PlayerController : MonoBehaviour
         
         if (other.gameObject.tag == "Item")
         {
-            var temp = other.GetComponent<Item>();
+            var item = other.GetComponent<Item>();
 
-            temp.OnItemActivated();
+            item.OnItemActivated();
 
-            if (temp.Type == Item.ItemType.Diamond)
+            if (item.Type == Item.ItemType.Diamond)
             {
                 if (gs.IsEndless)
-                    GameStats.endless_diamondGot += (int)temp.BuffValue;
-                else GameStats.level_diamondGot += (int)temp.BuffValue;
+                    GameStats.endless_diamondGot += (int)item.BuffValue;
+                else GameStats.level_diamondGot += (int)item.BuffValue;
             }
-            if (temp.Type == Item.ItemType.Soul)
+            if (item.Type == Item.ItemType.Soul)
             {
                 EatSoul();
             }
-            temp.DeactivateItem();
+            item.DeactivateItem();
         }
     }
 

@@ -429,26 +429,26 @@ public class StickManEnemy : MonoBehaviour
                     if (attr.SoulsSpawn > 0)
                     {
                         int counter = Random.Range(0, 15);
-                        Item itemEnergy =
+                        Item itemSoul =
                             gs.ItemPoolSystem.SpawnItem(this.transform.position,
                                 Item.ItemType.Soul);
-                        itemEnergy.Initialize();
+                        itemSoul.Initialize();
                         // Souls and diamonds drop at the body, and the item carries the amount
                         // from attr.
-                        itemEnergy.BuffValue = attr.SoulsSpawn;
-                        gs.ListItems.Add(itemEnergy);
+                        itemSoul.BuffValue = attr.SoulsSpawn;
+                        gs.ListItems.Add(itemSoul);
                     }
                     
                     if (attr.DiamondSpawn > 0)
                     {
                         int counter = Random.Range(0, 15);
-                        Item itemEnergy =
+                        Item itemDiamond =
                             gs.ItemPoolSystem.SpawnItem(this.transform.position,
                                 Item.ItemType.Diamond);
-                        itemEnergy.transform.localScale = Vector3.one * 1.25f;
-                        itemEnergy.Initialize();
-                        itemEnergy.BuffValue = attr.DiamondSpawn;
-                        gs.ListItems.Add(itemEnergy);
+                        itemDiamond.transform.localScale = Vector3.one * 1.25f;
+                        itemDiamond.Initialize();
+                        itemDiamond.BuffValue = attr.DiamondSpawn;
+                        gs.ListItems.Add(itemDiamond);
                     }
 
                     if (attr.BuffShieldSpawn > 0)
@@ -467,7 +467,7 @@ public class StickManEnemy : MonoBehaviour
                         ItemDataGame reward =
                             ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(attr.BossRewardID);
                         Item item =
-                            gs.ItemPoolSystem.SpawnItem((Vector3)deadPosition, Item.ItemType.Equipment);
+                            gs.ItemPoolSystem.SpawnItem(deadPosition, Item.ItemType.Equipment);
                         item.transform.position = gs.SpawnSystem.spawnPositions[randomSpawnPos].position;
                         item.transform.rotation = Quaternion.Euler(0, 0, 90);
                         item.rewardId = attr.BossRewardID;
@@ -618,8 +618,7 @@ public class StickManEnemy : MonoBehaviour
 
     public void SetWeapon(string id)
     {
-        ItemDataGame itm = ConnectedDatabase.InsConnect.databaseGame.FindDataWeapons(id);
-        this._currentWeapon = itm;
+        this._currentWeapon = ConnectedDatabase.InsConnect.databaseGame.FindDataWeapons(id);
     }
 
     public void SetHat(string id)

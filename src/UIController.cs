@@ -97,11 +97,11 @@ public class UIController : MonoBehaviour
     public void ArrowCheck()
     {
         GameSystem gs = GameSystem.gs;
-        List<StickManEnemy> temp = GameSystem.gs.SpawnSystem.Enemies;
+        List<StickManEnemy> enemies = GameSystem.gs.SpawnSystem.Enemies;
 
-        leftEnemies = temp.Where(e => e.gameObject.activeInHierarchy && e.Side == -1 && (Mathf.Abs(gs.player.transform.position.x - e.transform.position.x) > 9)).ToList();
+        leftEnemies = enemies.Where(e => e.gameObject.activeInHierarchy && e.Side == -1 && (Mathf.Abs(gs.player.transform.position.x - e.transform.position.x) > 9)).ToList();
 
-        rightEnemies = temp.Where(e => e.gameObject.activeInHierarchy && e.Side == 1 && (e.transform.position.x - gs.player.transform.position.x) > 9).ToList();
+        rightEnemies = enemies.Where(e => e.gameObject.activeInHierarchy && e.Side == 1 && (e.transform.position.x - gs.player.transform.position.x) > 9).ToList();
 
         // Enabled is only written when it actually changes, so repeated calls leave the Image
         // untouched.
@@ -538,9 +538,9 @@ public class SliderComponent
         progress = 1f;
     }
 
-    public void InProgress(bool p)
+    public void InProgress(bool inProgress)
     {
-        _inprogress = p;
+        _inprogress = inProgress;
     }
 
     /// <summary>
