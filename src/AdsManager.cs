@@ -111,35 +111,35 @@ public class AdsManager : MonoBehaviour
                     }
                 }
 
-                JSONArray satejs = js.GetArray("saleinap");
-                if (satejs != null)
+                JSONArray saleInappJs = js.GetArray("saleinap");
+                if (saleInappJs != null)
                 {
-                    keyAdsManager.saleInapp = new int[satejs.Length];
+                    keyAdsManager.saleInapp = new int[saleInappJs.Length];
                     for (int i = 0; i < keyAdsManager.saleInapp.Length; i++)
                     {
-                        keyAdsManager.saleInapp[i] = (int) satejs[i].Number;
+                        keyAdsManager.saleInapp[i] = (int) saleInappJs[i].Number;
                     }
                 }
 
 
 
-                JSONArray SkinList = js.GetArray("salebooster");
-                if (SkinList != null)
+                JSONArray saleBoosterJs = js.GetArray("salebooster");
+                if (saleBoosterJs != null)
                 {
-                    keyAdsManager.saleBooster = new int[SkinList.Length];
+                    keyAdsManager.saleBooster = new int[saleBoosterJs.Length];
                     for (int i = 0; i < keyAdsManager.saleBooster.Length; i++)
                     {
-                        keyAdsManager.saleBooster[i] = (int) SkinList[i].Number;
+                        keyAdsManager.saleBooster[i] = (int) saleBoosterJs[i].Number;
                     }
                 }
 
-                JSONArray skinList2 = js.GetArray("saleskin");
-                if (skinList2 != null)
+                JSONArray saleSkinJs = js.GetArray("saleskin");
+                if (saleSkinJs != null)
                 {
-                    keyAdsManager.saleSkin = new int[skinList2.Length];
+                    keyAdsManager.saleSkin = new int[saleSkinJs.Length];
                     for (int i = 0; i < keyAdsManager.saleSkin.Length; i++)
                     {
-                        keyAdsManager.saleSkin[i] = (int) skinList2[i].Number;
+                        keyAdsManager.saleSkin[i] = (int) saleSkinJs[i].Number;
                     }
                 }
 

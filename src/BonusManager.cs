@@ -26,11 +26,11 @@ public class BonusManager : MonoBehaviour
     IEnumerator scroll(){
         yield return new WaitForSeconds(0.2f);
         if(selected>=10){
-            // Rows of five days. With maxBonus 21, temp is 1/4.2, about 0.238. For selected 10
+            // Rows of five days. With maxBonus 21, rowFraction is 1/4.2, about 0.238. For selected 10
             // this gives 1 - 2*0.238 + 0.2, about 0.72.
-            float temp = 1f/ (maxBonus /5f);
-            float x = 1f - (float)(selected /5f * temp) +0.2f;
-            scrollRect.verticalNormalizedPosition = Mathf.Clamp(x , 0f,1.0f);
+            float rowFraction = 1f/ (maxBonus /5f);
+            float position = 1f - (selected /5f * rowFraction) +0.2f;
+            scrollRect.verticalNormalizedPosition = Mathf.Clamp(position , 0f,1.0f);
             // Past day 20 the list is pinned to the bottom.
             if(selected>20){
                 scrollRect.verticalNormalizedPosition = 0;

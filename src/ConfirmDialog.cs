@@ -33,24 +33,24 @@ public class ConfirmDialog : MonoBehaviour
     {
         if (status == 0)
         {
-            ItemDataGame dataEmpty = ShopManager.Instance.ItemSelected._rowData;
-            if (UserObject.IsUserEnoughDiamond(dataEmpty.Price))
+            ItemDataGame itemData = ShopManager.Instance.ItemSelected._rowData;
+            if (UserObject.IsUserEnoughDiamond(itemData.Price))
             {
                 // The row is marked owned before diamonds are deducted and the item is added, so
                 // all three happen together only when the balance check passed.
                 ShopManager.Instance.ItemSelected.ItemOwned(false);
-                UserObject.BuyItem(dataEmpty.Price);
-                ShopManager.Instance.Inventory.AddItem(dataEmpty);
+                UserObject.BuyItem(itemData.Price);
+                ShopManager.Instance.Inventory.AddItem(itemData);
                 // A bought item is equipped at once: weapons replace the current weapon,
                 // everything else is treated as a hat.
-                if (dataEmpty.isWeapons)
+                if (itemData.isWeapons)
                 {
-                    ItemManager.instance.currentWeapon = dataEmpty;
+                    ItemManager.instance.currentWeapon = itemData;
                     ItemManager.instance.EquipCurrentWeapon(true);
                 }
                 else
                 {
-                    ItemManager.instance.currentHat = dataEmpty;
+                    ItemManager.instance.currentHat = itemData;
                     ItemManager.instance.EquipCurrentHat(true);
                 }
 

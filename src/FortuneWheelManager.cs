@@ -195,46 +195,46 @@ public class FortuneWheelManager : MonoBehaviour
 
         float angle = 0;
         // Range(0, 1000) yields 0 to 999; 0 falls through to the final else and still lands on 23.
-        int aaa = Random.Range(0, 1000);
-        if (aaa > 0 && aaa < 500)
+        int roll = Random.Range(0, 1000);
+        if (roll > 0 && roll < 500)
         {
             // Dia mond count 23
             angle = 23;
            
         }else
-        if (aaa >= 500 && aaa < 650)
+        if (roll >= 500 && roll < 650)
         {
             angle = 291;
         }
         else
-        if (aaa >= 650 && aaa < 800)
+        if (roll >= 650 && roll < 800)
         {
             angle = 200;
         }
         else
-        if (aaa >= 800 && aaa < 900)
+        if (roll >= 800 && roll < 900)
         {
             // Dia mond count 155
             angle = 155;
         }
         else
-        if (aaa >= 900 && aaa < 950)
+        if (roll >= 900 && roll < 950)
         {
             angle = 115;
         }
         else
-        if (aaa >= 950 && aaa < 975)
+        if (roll >= 950 && roll < 975)
         {
             // Hat 250
             angle = 250;
 
-        } else if (aaa >= 975 && aaa <= 995)
+        } else if (roll >= 975 && roll <= 995)
         {
             // Hat 335
             angle = 335;
 
         }
-        else if (aaa >= 995 && aaa < 1000)
+        else if (roll >= 995 && roll < 1000)
         {
             // Weapons 68
             angle = 68;
@@ -245,10 +245,10 @@ public class FortuneWheelManager : MonoBehaviour
             // Diamond 23
             angle = 23;
         }
-        int aaaa = 30; 
+        int fullTurns = 30; 
         // 30 full turns before the target make the wheel turn well past the prize; the sign sets
         // the turn direction.
-        _finalAngle = - (aaaa * 360 + angle);
+        _finalAngle = - (fullTurns * 360 + angle);
 
         if(coroutineRun != null)
         {
@@ -354,11 +354,11 @@ public class FortuneWheelManager : MonoBehaviour
                 {
                     // Hat prizes use fixed positions in spinEmpties (5 and 6), and the weapon uses
                     // the last one, so the inspector order of that list matters.
-                    ItemDataGame hhh = ConnectedDatabase.InsConnect.databaseGame.FindDataHat(spinEmpties[5].idItem);
-                    if (hhh != null)
+                    ItemDataGame prize = ConnectedDatabase.InsConnect.databaseGame.FindDataHat(spinEmpties[5].idItem);
+                    if (prize != null)
                     {
                         MenuUIController.instance.AddHatToPlayerEquip(spinEmpties[5].idItem);
-                        rewardManager.setDataRewardItem(hhh);
+                        rewardManager.setDataRewardItem(prize);
                         rewardManager.gameObject.SetActive(true);
                     }                    
                 }
@@ -367,11 +367,11 @@ public class FortuneWheelManager : MonoBehaviour
             case -68:
                 if (rewardManager != null)
                 {
-                    ItemDataGame hhh = ConnectedDatabase.InsConnect.databaseGame.FindDataWeapons(spinEmpties[spinEmpties.Count - 1].idItem);
-                    if (hhh != null)
+                    ItemDataGame prize = ConnectedDatabase.InsConnect.databaseGame.FindDataWeapons(spinEmpties[spinEmpties.Count - 1].idItem);
+                    if (prize != null)
                     {
                         MenuUIController.instance.AddWeaponToPlayerEquip(spinEmpties[spinEmpties.Count - 1].idItem);
-                        rewardManager.setDataRewardItem(hhh);
+                        rewardManager.setDataRewardItem(prize);
                         rewardManager.gameObject.SetActive(true);
                     }
                 }
@@ -381,11 +381,11 @@ public class FortuneWheelManager : MonoBehaviour
                 /// Cái Mũ.
                 if (rewardManager != null)
                 {
-                    ItemDataGame hhh = ConnectedDatabase.InsConnect.databaseGame.FindDataHat(spinEmpties[6].idItem);
-                    if (hhh != null)
+                    ItemDataGame prize = ConnectedDatabase.InsConnect.databaseGame.FindDataHat(spinEmpties[6].idItem);
+                    if (prize != null)
                     {
                         MenuUIController.instance.AddHatToPlayerEquip(spinEmpties[6].idItem);
-                        rewardManager.setDataRewardItem(hhh);
+                        rewardManager.setDataRewardItem(prize);
                         rewardManager.gameObject.SetActive(true);
                     }
                 }

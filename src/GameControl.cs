@@ -65,10 +65,10 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void SpawnReward(Item.ItemType type, float range)
     {
-        Item obj = itemPool.GetPooledObject();
-        obj.Type = type;
-        obj.Initialize();
-        obj.gameObject.SetActive(true);
+        Item item = itemPool.GetPooledObject();
+        item.Type = type;
+        item.Initialize();
+        item.gameObject.SetActive(true);
     }
 
     public void DespawnItems()

@@ -84,30 +84,29 @@ public class InforManager : MonoBehaviour
     /// Raises the item by one level up to a max of 5, adding fixed stat amounts plus the crit step
     /// for that level, and refreshes the matching inventory slot.
     /// </summary>
-    public void UpgradeItem(ItemDataGame items){
-        ItemManager item = ItemManager.instance;
+    public void UpgradeItem(ItemDataGame item){
         // Null if no inventory slot holds an item with this ID. The LoadItem calls below then
         // throw after the stats have already changed.
-        ItemEmpty itemEmpty = InventorySystem.Instance.Inventory.lstSItem.FirstOrDefault(x=> x.dataItem.ID == items.ID);
-        if( items.Level < 5){
-            if(items.isWeapons){
-                items.parameter.Damage +=3;
-                items.parameter.AttackRange +=0.3f;
-                items.parameter.EnergySteal_WeaponsPercent +=4;
+        ItemEmpty itemEmpty = InventorySystem.Instance.Inventory.lstSItem.FirstOrDefault(x=> x.dataItem.ID == item.ID);
+        if( item.Level < 5){
+            if(item.isWeapons){
+                item.parameter.Damage +=3;
+                item.parameter.AttackRange +=0.3f;
+                item.parameter.EnergySteal_WeaponsPercent +=4;
                 // Example: a weapon at Level 2 gets +5% crit and becomes Level 3.
-                items.parameter.CritChance_WeaponsPercent += criticalArrayWeapon[items.Level];
-            items.Level+=1;
-            itemEmpty.LoadItem(items);
+                item.parameter.CritChance_WeaponsPercent += criticalArrayWeapon[item.Level];
+            item.Level+=1;
+            itemEmpty.LoadItem(item);
             }else{
-                items.parameter.Energy +=30;
-                items.parameter.EnergySteal_HatPercent +=8;
-                items.parameter.CritChance_HatPercent +=  criticalArrayHat[items.Level];
-                items.Level+=1;
-                itemEmpty.LoadItem(items);
+                item.parameter.Energy +=30;
+                item.parameter.EnergySteal_HatPercent +=8;
+                item.parameter.CritChance_HatPercent +=  criticalArrayHat[item.Level];
+                item.Level+=1;
+                itemEmpty.LoadItem(item);
             }
         }else{
             // At level 5 or above the level is clamped to 5 and nothing else changes.
-            items.Level = 5;
+            item.Level = 5;
             
         }
     }

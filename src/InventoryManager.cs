@@ -151,34 +151,34 @@ public class InventoryManager : MonoBehaviour
 	{
 		if (item.isWeapons)
         {
-			ItemEmpty ss = Lean.Pool.LeanPool.Spawn(ItemSeedWP, Vector3.zero, Quaternion.identity, WeaponContentsItem);
-            ss.gameObject.SetActive(true);
-            ss.IsInventoryItem = true;
-            ss.LoadItem(item);
-			return ss;
+			ItemEmpty slot = Lean.Pool.LeanPool.Spawn(ItemSeedWP, Vector3.zero, Quaternion.identity, WeaponContentsItem);
+            slot.gameObject.SetActive(true);
+            slot.IsInventoryItem = true;
+            slot.LoadItem(item);
+			return slot;
 		}
 		else
         {
-            ItemEmpty ss = Lean.Pool.LeanPool.Spawn(ItemSeedHat, Vector3.zero, Quaternion.identity, HatContentsItem);
-            ss.gameObject.SetActive(true);
-            ss.IsInventoryItem = true;
-            ss.LoadItem(item);
-            return ss;
+            ItemEmpty slot = Lean.Pool.LeanPool.Spawn(ItemSeedHat, Vector3.zero, Quaternion.identity, HatContentsItem);
+            slot.gameObject.SetActive(true);
+            slot.IsInventoryItem = true;
+            slot.LoadItem(item);
+            return slot;
         }
 	}
 
 	public static PlayerStats GetBaseStats()
     {
-        ItemDataGame data1 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("fist0");
-        ItemDataGame data2 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("hat0");
+        ItemDataGame weaponData = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("fist0");
+        ItemDataGame hatData = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID("hat0");
 		 
 		return new PlayerStats
 		{
-             attackRange = (data1.parameter.AttackRange + data2.parameter.AttackRange),
-			 damage = data1.parameter.Damage + data2.parameter.Damage,
-			 critical = data1.parameter.CritChance_WeaponsPercent + data2.parameter.CritChance_HatPercent,
-			 energy = data1.parameter.Energy + data2.parameter.Energy,
-			 energySteal = data1.parameter.EnergySteal_WeaponsPercent + data2.parameter.EnergySteal_HatPercent,
+             attackRange = (weaponData.parameter.AttackRange + hatData.parameter.AttackRange),
+			 damage = weaponData.parameter.Damage + hatData.parameter.Damage,
+			 critical = weaponData.parameter.CritChance_WeaponsPercent + hatData.parameter.CritChance_HatPercent,
+			 energy = weaponData.parameter.Energy + hatData.parameter.Energy,
+			 energySteal = weaponData.parameter.EnergySteal_WeaponsPercent + hatData.parameter.EnergySteal_HatPercent,
         };
 	}
 
@@ -188,15 +188,15 @@ public class InventoryManager : MonoBehaviour
 		 // When no choice is saved, sword1h1 and hat0 are used.
 		 string CurWP = PlayerPrefs.GetString("currentWeapon", "sword1h1");
 		 string CurHat = PlayerPrefs.GetString("currentHat", "hat0"); 
-		 ItemDataGame data1 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(CurWP);
-		 ItemDataGame data2 = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(CurHat);
+		 ItemDataGame weaponData = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(CurWP);
+		 ItemDataGame hatData = ConnectedDatabase.InsConnect.databaseGame.FindDataWithID(CurHat);
 		return new PlayerStats
 		{
-			attackRange = GetBaseStats().attackRange + (data1.parameter.AttackRange + data2.parameter.AttackRange),
-			damage = GetBaseStats().damage + data1.parameter.Damage + data2.parameter.Damage,
-			critical = GetBaseStats().critical + data1.parameter.CritChance_WeaponsPercent + data2.parameter.CritChance_HatPercent,
-			energy = GetBaseStats().energy + data1.parameter.Energy + data2.parameter.Energy,
-			energySteal = GetBaseStats().energySteal + data1.parameter.EnergySteal_WeaponsPercent + data2.parameter.EnergySteal_HatPercent,
+			attackRange = GetBaseStats().attackRange + (weaponData.parameter.AttackRange + hatData.parameter.AttackRange),
+			damage = GetBaseStats().damage + weaponData.parameter.Damage + hatData.parameter.Damage,
+			critical = GetBaseStats().critical + weaponData.parameter.CritChance_WeaponsPercent + hatData.parameter.CritChance_HatPercent,
+			energy = GetBaseStats().energy + weaponData.parameter.Energy + hatData.parameter.Energy,
+			energySteal = GetBaseStats().energySteal + weaponData.parameter.EnergySteal_WeaponsPercent + hatData.parameter.EnergySteal_HatPercent,
 		};
 	}
 

@@ -61,7 +61,7 @@ public class ItemEmpty : MonoBehaviour
         float[] extraPlusCooldown = { 0f, 2f, 5f, 7f, 10f }; // Editable
         // Adds a percentage of the base and rounds to 2 places. With base 20 at level 3: 20 +
         // 5*20/100 = 21.
-        return (float)Math.Round((double)((baseCooldown) + (extraPlusCooldown[level - 1] * baseCooldown) / 100f), 2);
+        return (float)Math.Round(((baseCooldown) + (extraPlusCooldown[level - 1] * baseCooldown) / 100f), 2);
     }
     /// <summary>
     /// The bonus is cumulative. It sums the table entries up to the given level, so a weapon at
@@ -105,12 +105,12 @@ public class ItemEmpty : MonoBehaviour
     {
         float[] extraPercentWeapon = { 0f, 2f, 5f, 10f, 18f }; // Editable
         float[] extraPercentHat = { 0f, 1f, 3f, 6f, 12f }; // Editable
-        float extraCrit = 0f;
+        float extraPercent = 0f;
         if (dataItem.isWeapons)
         {
             for (int i = 0; i < level; i++)
             {
-                extraCrit += extraPercentWeapon[i];
+                extraPercent += extraPercentWeapon[i];
             }
 
         }
@@ -118,10 +118,10 @@ public class ItemEmpty : MonoBehaviour
         {
             for (int i = 0; i < level; i++)
             {
-                extraCrit += extraPercentHat[i];
+                extraPercent += extraPercentHat[i];
             }
         }
-        return percent+ extraCrit;
+        return percent+ extraPercent;
     }
 
     //Init item
@@ -175,15 +175,13 @@ public class ItemEmpty : MonoBehaviour
             inventoryItemUI.starManager.ShowStar(currentLevel);
             if (dataItem.isWeapons)
             {
-                // The variable names are swapped: extraDmg holds the range bonus and extraRange
-                // holds the damage bonus. The display text is still correct.
-                float extraDmg = GetRangeByLevel(attributes.AttackRange, currentLevel)- attributes.AttackRange;
+                float extraRange = GetRangeByLevel(attributes.AttackRange, currentLevel)- attributes.AttackRange;
                 inventoryItemUI.txt_HitRange.supportRichText = true;
-                inventoryItemUI.txt_HitRange.text = attributes.AttackRange +"(<color=#ff00ffff>+"+ Math.Round(extraDmg, 2) + "</color>)";
+                inventoryItemUI.txt_HitRange.text = attributes.AttackRange +"(<color=#ff00ffff>+"+ Math.Round(extraRange, 2) + "</color>)";
 
-                float extraRange = GetDamageByLevel(attributes.Damage, currentLevel) - attributes.Damage;
+                float extraDmg = GetDamageByLevel(attributes.Damage, currentLevel) - attributes.Damage;
                 inventoryItemUI.txt_Damage.supportRichText = true;
-                inventoryItemUI.txt_Damage.text = attributes.Damage + "(<color=#ff00ffff>+" + extraRange + "</color>)";
+                inventoryItemUI.txt_Damage.text = attributes.Damage + "(<color=#ff00ffff>+" + extraDmg + "</color>)";
             }
             else
             {
@@ -216,8 +214,8 @@ public class ItemEmpty : MonoBehaviour
             inventoryItemUI.txt_Cooldown.text = attributes.CooldownReducePercent + "(<color=#ff00ffff>+" + Math.Round(extraEnergyCooldown, 2) + "%</color>)";
 
 
-            int dm = UtilsGame.GetSouls();
-            inventoryItemUI.UpgradeButton.interactable = dm >= dataItem.Price_SouldUpgrade;
+            int souls = UtilsGame.GetSouls();
+            inventoryItemUI.UpgradeButton.interactable = souls >= dataItem.Price_SouldUpgrade;
             // Level 5 is the cap. The item "sword1h1" is also never upgradable.
             if (currentLevel == 5||dataItem.ID== "sword1h1")
             {
@@ -297,15 +295,15 @@ public class ItemEmpty : MonoBehaviour
     public void UpgradeItem()
     {
         
-        int dm = dataItem.Price_SouldUpgrade;
+        int upgradePrice = dataItem.Price_SouldUpgrade;
         
         if (pressCount < 1)
         {
-            if (UserObject.souls >= dm)
+            if (UserObject.souls >= upgradePrice)
             {
                 // The souls are taken before the level cap is checked. At level 5 they are still
                 // spent, and only the max-level dialog is shown.
-                UserObject.souls -= dm;
+                UserObject.souls -= upgradePrice;
 
 
                 if (currentLevel < 5)
@@ -318,20 +316,20 @@ public class ItemEmpty : MonoBehaviour
                     if (dataItem.baseParameter == null)
                         dataItem.baseParameter = new ParameterItem { Damage = p.Damage, AttackRange = p.AttackRange, EnergySteal_WeaponsPercent = p.EnergySteal_WeaponsPercent, CritChance_WeaponsPercent = p.CritChance_WeaponsPercent,
                             Energy = p.Energy, EnergySteal_HatPercent = p.EnergySteal_HatPercent, CritChance_HatPercent = p.CritChance_HatPercent, CooldownReducePercent = p.CooldownReducePercent };
-                    ParameterItem b = dataItem.baseParameter;
+                    ParameterItem baseParam = dataItem.baseParameter;
                     if (dataItem.isWeapons)
                     {
-                        dataItem.parameter.Damage = GetDamageByLevel(b.Damage, currentLevel);
-                        dataItem.parameter.AttackRange = GetRangeByLevel(b.AttackRange,currentLevel);
-                        dataItem.parameter.EnergySteal_WeaponsPercent = GetStealPercentByLevel(b.EnergySteal_WeaponsPercent,currentLevel, dataItem);
-                        dataItem.parameter.CritChance_WeaponsPercent = GetCritChanceByLevel(b.CritChance_WeaponsPercent, currentLevel, dataItem);
+                        dataItem.parameter.Damage = GetDamageByLevel(baseParam.Damage, currentLevel);
+                        dataItem.parameter.AttackRange = GetRangeByLevel(baseParam.AttackRange,currentLevel);
+                        dataItem.parameter.EnergySteal_WeaponsPercent = GetStealPercentByLevel(baseParam.EnergySteal_WeaponsPercent,currentLevel, dataItem);
+                        dataItem.parameter.CritChance_WeaponsPercent = GetCritChanceByLevel(baseParam.CritChance_WeaponsPercent, currentLevel, dataItem);
                        
                     }
                     else
                     {
-                        dataItem.parameter.Energy = GetEnergyByLevel(b.Energy,currentLevel);
-                        dataItem.parameter.EnergySteal_HatPercent =GetStealPercentByLevel(b.EnergySteal_HatPercent, currentLevel, dataItem);
-                        dataItem.parameter.CritChance_HatPercent = GetCritChanceByLevel(b.CritChance_HatPercent, currentLevel, dataItem);
+                        dataItem.parameter.Energy = GetEnergyByLevel(baseParam.Energy,currentLevel);
+                        dataItem.parameter.EnergySteal_HatPercent =GetStealPercentByLevel(baseParam.EnergySteal_HatPercent, currentLevel, dataItem);
+                        dataItem.parameter.CritChance_HatPercent = GetCritChanceByLevel(baseParam.CritChance_HatPercent, currentLevel, dataItem);
 
                         
                     }    

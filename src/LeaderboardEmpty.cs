@@ -15,9 +15,9 @@ public class LeaderboardEmpty : MonoBehaviour
     Coroutine coroutineImageLoader;
     /// <summary>
     /// Alternates the background sprite by even or odd row index. The displayed rank comes from the
-    /// data, not from position.
+    /// data, not from rowIndex.
     /// </summary>
-    public void initLeader(int position ,LeaderboardObject leaderboard){
+    public void initLeader(int rowIndex ,LeaderboardObject leaderboard){
           txt_name.text = leaderboard.name;
           txt_position.text = leaderboard.position+"";
           txt_level.text = leaderboard.level+"";
@@ -30,7 +30,7 @@ public class LeaderboardEmpty : MonoBehaviour
             coroutineImageLoader = this.StartCoroutine(ImageLoader(avatar, leaderboard.urlAvatar));
         }
 
-        if(position % 2 ==0){
+        if(rowIndex % 2 ==0){
             bg_item.sprite = spritesBackground[0];
         }else{
             bg_item.sprite = spritesBackground[1];

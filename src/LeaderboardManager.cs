@@ -35,9 +35,9 @@ public class LeaderboardManager : MonoBehaviour
             {
                 // The template is cloned under itself and then moved under rootAddItem. When all
                 // rows are done the template is hidden.
-                GameObject obj = Instantiate(itemLeader, itemLeader.transform);
-                    obj.GetComponent<LeaderboardEmpty>().initLeader(count ,empties[count]);
-                    obj.GetComponent<RectTransform>().SetParent(rootAddItem);
+                GameObject row = Instantiate(itemLeader, itemLeader.transform);
+                    row.GetComponent<LeaderboardEmpty>().initLeader(count ,empties[count]);
+                    row.GetComponent<RectTransform>().SetParent(rootAddItem);
                     count++;
                     // Yields between rows so the list fills over several frames.
                     yield return new WaitForSeconds(0.001f);
@@ -51,12 +51,12 @@ public class LeaderboardManager : MonoBehaviour
         empties = new List<LeaderboardObject>();
         for (int i = 0; i < 15; i++)
         {
-            LeaderboardObject config = new LeaderboardObject();
-            config.position = i+1;
-            config.name = "User "+(i+1);
-            config.level = i+1;
-            config.urlAvatar = "https://cdn3.iconfinder.com/data/icons/vector-icons-6/96/256-512.png";
-            empties.Add(config);
+            LeaderboardObject entry = new LeaderboardObject();
+            entry.position = i+1;
+            entry.name = "User "+(i+1);
+            entry.level = i+1;
+            entry.urlAvatar = "https://cdn3.iconfinder.com/data/icons/vector-icons-6/96/256-512.png";
+            empties.Add(entry);
         }
     }
 }

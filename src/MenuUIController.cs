@@ -582,14 +582,14 @@ public class MenuUIController : MonoBehaviour {
 	}
 
 	public void UpgradeNotificationInventory() {
-		int num_shop = 0;
+		int countNoti = 0;
 		// The badge appears at 2 or more souls.
 		if (UserObject.souls > 1) {
-			num_shop ++;
+			countNoti ++;
 		}
-		if (num_shop > 0) {
+		if (countNoti > 0) {
 			noti_root_Inventory.SetActive (true);
-			txt_root_inventory.text = (num_shop).ToString ();
+			txt_root_inventory.text = (countNoti).ToString ();
 		} else {
 			noti_root_Inventory.SetActive (false);
 		}

@@ -13,13 +13,13 @@ public class SM_Timer : MonoBehaviour
 	private void OnEnable()
 	{
         if (coroutine != null) StopCoroutine(coroutine);
-        coroutine = StartCoroutine(hinder());
+        coroutine = StartCoroutine(HideAfterWait());
     }
 
     /// <summary>
     /// Deactivates the whole GameObject once the wait ends.
     /// </summary>
-    IEnumerator hinder()
+    IEnumerator HideAfterWait()
     {
         yield return new WaitForSeconds(timerEnd);
         gameObject.SetActive(false);

@@ -99,10 +99,10 @@ public class UtilsGame
 	/// </summary>
 	public static string FormatTimerHours(float totalSeconds)
 	{
-		float num = totalSeconds / 3600f;
-		float num2 = totalSeconds % 60f;
-		float num3 = totalSeconds / 60f % 60f;
-		return string.Format("{0:D2}:{1:D2}:{2:D2}", (int)num, (int)num3, (int)num2);
+		float hours = totalSeconds / 3600f;
+		float seconds = totalSeconds % 60f;
+		float minutes = totalSeconds / 60f % 60f;
+		return string.Format("{0:D2}:{1:D2}:{2:D2}", (int)hours, (int)minutes, (int)seconds);
 	}
 
 	public static bool GetRemovesAds()
@@ -186,9 +186,9 @@ public class UtilsGame
 		return PlayerPrefs.GetInt("GAME_STICKMAN_STAR_ACHIEVEMENT_ITEM_" + Application.identifier);
 	}
 
-	public static void setCountUpgradeItem(int star)
+	public static void setCountUpgradeItem(int count)
 	{
-		PlayerPrefs.SetInt("GAME_STICKMAN_UPGRADE_ACHIEVEMENT_ITEM_" + Application.identifier, star);
+		PlayerPrefs.SetInt("GAME_STICKMAN_UPGRADE_ACHIEVEMENT_ITEM_" + Application.identifier, count);
 		PlayerPrefs.Save();
 	}
 
@@ -197,9 +197,9 @@ public class UtilsGame
 		return PlayerPrefs.GetInt("GAME_STICKMAN_UPGRADE_ACHIEVEMENT_ITEM_" + Application.identifier);
 	}
 
-	public static void setCountBuyItem(int star)
+	public static void setCountBuyItem(int count)
 	{
-		PlayerPrefs.SetInt("GAME_STICKMAN_BUY_ACHIEVEMENT_ITEM_" + Application.identifier, star);
+		PlayerPrefs.SetInt("GAME_STICKMAN_BUY_ACHIEVEMENT_ITEM_" + Application.identifier, count);
 		PlayerPrefs.Save();
 	}
 
