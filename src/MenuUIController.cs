@@ -577,7 +577,7 @@ public class MenuUIController : MonoBehaviour {
 			noti_root_shop.SetActive (true);
 			txt_root_shop.text = (num_shop).ToString ();
 		} else {
-			noti_root_shop.SetActive (false);;
+			noti_root_shop.SetActive (false);
 		}
 	}
 

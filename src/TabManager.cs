@@ -124,7 +124,7 @@ public class TabManager : MonoBehaviour, IEnhancedScrollerDelegate
         {
             cellView = scroller.GetCellView(headerCellViewPrefab) as ShopViewHeader;
             cellView.name = "[Header] ";            
-            (cellView as ShopViewHeader).SetData(_data[dataIndex]); ;
+            (cellView as ShopViewHeader).SetData(_data[dataIndex]);
         }
         else
         {

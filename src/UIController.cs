@@ -481,16 +481,16 @@ public class UIController : MonoBehaviour
     /// <summary>
     /// Runs on this MonoBehaviour, so the tallies stop if this object is disabled or destroyed.
     /// </summary>
-    public void CountText(int number, Text text, string point)
+    public void CountText(int number, Text text, string unit)
     {
-        StartCoroutine(UpdateRunningNumberText(number, text, point));
+        StartCoroutine(UpdateRunningNumberText(number, text, unit));
     }
 
     /// <summary>
     /// Counts from 1 up to number, one step per wait; zero or negative leaves the label text
     /// unchanged.
     /// </summary>
-    IEnumerator UpdateRunningNumberText(int number, Text text, string point)
+    IEnumerator UpdateRunningNumberText(int number, Text text, string unit)
     {
         int count = 0;
 
@@ -498,7 +498,7 @@ public class UIController : MonoBehaviour
         {
             count++;
             yield return new WaitForSeconds(CounterTime);
-            text.text = count + " " + point;
+            text.text = count + " " + unit;
         }
 
         // Resets any scale tween still running on the label once counting is done.
